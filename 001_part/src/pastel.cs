@@ -1,0 +1,46 @@
+[System.Serializable]
+public class pastel : UnityEngine.MonoBehaviour
+{
+
+	public UnityEngine.AudioClip Sonido;
+
+	private bool pillada;
+
+	public UnityEngine.GameObject objeto;
+
+	public virtual void OnTriggerEnter(UnityEngine.Collider hit)
+	{
+		((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.Sonido);
+		this.pillada = true;
+		gatoplataforma.Items += 2;
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		((UnityEngine.Component)this).transform.Rotate(0, 0, UnityEngine.Time.deltaTime * 50);
+		if (this.pillada)
+		{
+			float num = ((UnityEngine.Component)this).transform.position.y + 3 * UnityEngine.Time.deltaTime;
+			UnityEngine.Vector3 vector = ((UnityEngine.Component)this).transform.position;
+			vector.y = num;
+			((UnityEngine.Component)this).transform.position = vector;
+			num = ((UnityEngine.Component)this).transform.position.z - 2.2f * UnityEngine.Time.deltaTime;
+			UnityEngine.Vector3 vector2 = ((UnityEngine.Component)this).transform.position;
+			vector2.z = num;
+			((UnityEngine.Component)this).transform.position = vector2;
+			if (((UnityEngine.Component)this).transform.position.y > 5f)
+			{
+				this.pillada = false;
+				UnityEngine.Object.Destroy(this.objeto, 1f);
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
