@@ -21,6 +21,20 @@ public abstract class Escena : IDisposable
 		File.Delete(Engine.PrefsFile);
 	}
 
+	/// <summary>Loads one of the example's scenes and runs its first frame.</summary>
+	protected static void Carga(string escena)
+	{
+		Escenas.Registra();
+		Engine.Load(escena);
+		Engine.Frame();
+	}
+
+	/// <summary>Runs frames until the code loads the scene, for at most the given time.</summary>
+	protected static void CorreHasta(string escena, float segundos)
+	{
+		for (float t = 0; t < segundos && Application.loadedLevelName != escena; t += Time.deltaTime) Engine.Frame();
+	}
+
 	/// <summary>An inactive object: the test sets its scripts' fields, then activates it as a scene load does.</summary>
 	protected static GameObject Objeto(string nombre, Vector3 posicion)
 	{

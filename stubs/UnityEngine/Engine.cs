@@ -14,6 +14,7 @@ namespace UnityEngine
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<KeyValuePair<float, Object>> destroys = new List<KeyValuePair<float, Object>>();
 		internal static string levelToLoad;
+		static bool loading;
 
 		/// <summary>Builders of the scenes the code may load, by name; the host fills them.</summary>
 		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
@@ -80,16 +81,21 @@ namespace UnityEngine
 			foreach (var d in destroys.ToArray())
 				if (d.Key <= Time.time) { destroys.Remove(d); Kill(d.Value); }
 			mouseDown = mouseUp = false; keysDown.Clear(); keysUp.Clear();
-			if (levelToLoad != null)
-			{
-				string level = levelToLoad;
-				foreach (GameObject o in objects.ToArray()) Kill(o);
-				objects.Clear(); coroutines.Clear(); destroys.Clear(); levelToLoad = null;
-				Application.loadedLevelName = level;
-				Time.levelStart = Time.time;
-				Action build;
-				if (Scenes.TryGetValue(level, out build)) build();
-			}
+			if (levelToLoad != null) Load(levelToLoad);
+		}
+
+		/// <summary>Replaces the scene with the one Scenes builds; as in a scene load, Awake and OnEnable run once it is all built.</summary>
+		public static void Load(string level)
+		{
+			foreach (GameObject o in objects.ToArray()) Kill(o);
+			objects.Clear(); coroutines.Clear(); destroys.Clear(); levelToLoad = null;
+			Application.loadedLevelName = level;
+			Time.levelStart = Time.time;
+			Action build;
+			loading = true;
+			try { if (Scenes.TryGetValue(level, out build)) build(); }
+			finally { loading = false; }
+			foreach (GameObject o in objects.ToArray()) Refresh(o);
 		}
 
 		static void Call(string method)
@@ -119,7 +125,7 @@ namespace UnityEngine
 		/// <summary>Brings Awake, OnEnable and OnDisable up to date after an activation change.</summary>
 		internal static void Refresh(GameObject o)
 		{
-			if (o.destroyed) return;
+			if (o.destroyed || loading) return;
 			bool active = o.activeInHierarchy;
 			o.activeNow = active;
 			foreach (Component c in o.components.ToArray())
