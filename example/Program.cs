@@ -6,9 +6,14 @@ using UnityEngine.UI;
 
 public static class Program
 {
+	/// <summary>Runs frames in real time, so that the server's answers come as they would in the game.</summary>
 	static bool CorreHasta(string escena, float segundos)
 	{
-		for (float t = 0; t < segundos && Application.loadedLevelName != escena; t += Time.deltaTime) Engine.Frame();
+		for (float t = 0; t < segundos && Application.loadedLevelName != escena; t += Time.deltaTime)
+		{
+			Engine.Frame();
+			System.Threading.Thread.Sleep(16);
+		}
 		return Application.loadedLevelName == escena;
 	}
 
@@ -28,7 +33,7 @@ public static class Program
 		play.Biseles[gato].SetActive(true);
 		play.Juega();
 		if (!CorreHasta("encasa1", 10)) { Console.Error.WriteLine("the menu did not load encasa1"); return 1; }
-		Engine.Run(3);
+		CorreHasta("", 3);
 		Console.WriteLine("Scene: " + Application.loadedLevelName);
 		var ui = GameObject.Find("Interface").GetComponent<interfaceGato>();
 		Console.WriteLine("Nivel " + ui.Nivel.text + ", Dias " + ui.Dias.text + ", Suciedad " + ui.Suciedad.text + ", Energia " + ui.Energia.text

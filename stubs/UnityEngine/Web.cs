@@ -9,12 +9,13 @@ namespace UnityEngine
 	/// <summary>A real HTTP GET through HttpClient, which honours http_proxy.</summary>
 	public class WWW : IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly System.Threading.Tasks.Task<string> request;
+		/// <summary>Each request takes the proxy in force when it starts (HttpClient.DefaultProxy, from http_proxy).</summary>
 		public WWW(string url)
 		{
 			request = System.Threading.Tasks.Task.Run(async () =>
 			{
+				using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 				HttpResponseMessage r = await client.GetAsync(url);
 				string body = await r.Content.ReadAsStringAsync();
 				if (!r.IsSuccessStatusCode) throw new HttpRequestException((int)r.StatusCode + " " + r.ReasonPhrase);

@@ -1,0 +1,82 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using UnityEngine;
+using Xunit;
+
+public class ServidorTests : Escena, IDisposable
+{
+	readonly Servidor servidor = new Servidor(0);
+	readonly IWebProxy antes = HttpClient.DefaultProxy;
+
+	public ServidorTests()
+	{
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + servidor.Puerto);
+	}
+
+	void IDisposable.Dispose()
+	{
+		HttpClient.DefaultProxy = antes;
+		servidor.Para();
+		Dispose();
+	}
+
+	/// <summary>Runs frames until the condition holds; the server answers in real time.</summary>
+	static void Espera(Func<bool> condicion)
+	{
+		for (int i = 0; i < 2000 && !condicion(); i++) { Engine.Frame(); System.Threading.Thread.Sleep(2); }
+		Assert.True(condicion());
+	}
+
+	[Fact]
+	public void SavedKittenComesBackFromTheCloudAfterARestart()
+	{
+		PlayerPrefs.SetInt("nivel", 7);
+		PlayerPrefs.SetInt("puntos", 900);
+		Carga("encasa1");
+		Engine.PressKey(KeyCode.Escape);
+		Espera(() => Application.loadedLevelName == "menuini" && Engine.Logs.Contains("OK"));
+		Assert.Equal(0, PlayerPrefs.GetInt("datosnubeleidos"));
+
+		Engine.Reset();
+		PlayerPrefs.SetInt("datosnubeleidos", 0);
+		Carga("encasa1");
+		Espera(() => PlayerPrefs.GetInt("datosnubeleidos") == 1);
+		Assert.Equal(7, PlayerPrefs.GetInt("nivel"));
+		Assert.Equal(900, PlayerPrefs.GetInt("puntos"));
+		Assert.Equal(7, GatoEnCasa.Nivel.nivel);
+		Assert.Equal(900, GatoEnCasa.Nivel.puntos);
+	}
+
+	[Fact]
+	public void UnknownPlayerLeavesTheLocalKitten()
+	{
+		PlayerPrefs.SetInt("nivel", 3);
+		PlayerPrefs.SetInt("datosnubeleidos", 0);
+		Carga("encasa1");
+		Espera(() => Engine.Logs.Contains("FAIL"));
+		Engine.Frame();
+		Assert.Equal(3, GatoEnCasa.Nivel.nivel);
+		Assert.Equal(3, PlayerPrefs.GetInt("nivel"));
+		Assert.Equal(0, PlayerPrefs.GetInt("datosnubeleidos"));
+	}
+
+	[Fact]
+	public void BallsOutBoardListsTheScoresHighestFirst()
+	{
+		using (var web = new HttpClient())
+			foreach (string marca in new[] { "nombregato=Ana&puntos=50", "nombregato=Bea&puntos=120" })
+				web.GetStringAsync("http://scores.example/apis/gatitoz.php?accion=leeclas&cliente=otro&juegoid=1&" + marca).Wait();
+		PlayerPrefs.SetString("nombre", "Misi");
+		Juegos.Minigolf();
+		Engine.Frame();
+		Juegos.Pulsa("OK");
+		Engine.Run(301);
+		Espera(() => Engine.GuiTexts.Any(t => t.Key == "Ana"));
+		var textos = Engine.GuiTexts.Select(t => t.Key).ToList();
+		Assert.True(textos.IndexOf("Bea") < textos.IndexOf("Ana"));
+		Assert.True(textos.IndexOf("Ana") < textos.IndexOf("Misi"));
+		Assert.Equal("120", textos[textos.IndexOf("Bea") + 1]);
+	}
+}
