@@ -66,6 +66,9 @@ public static class Escenas
 		Engine.AnimatorStates.Add(new System.Collections.Generic.KeyValuePair<string, string>("Trota", "BaseLayer.A_run"));
 		Engine.AnimatorStates.Add(new System.Collections.Generic.KeyValuePair<string, string>("Anda", "BaseLayer.A_walk"));
 
+		// The interface starts before the kitten: its Start clears the alert of an earlier scene.
+		GameObject canvas = Objeto("Interface");
+
 		// The living room: the floor, its walls and furniture, the kitchen and the toys of each room.
 		GameObject camara = Objeto("Main Camera", 2.9f, 0.19f, -3f);
 		camara.tag = "MainCamera";
@@ -98,6 +101,7 @@ public static class Escenas
 		bote.Explo = Inactivo("Explo");
 		GameObject drone = Caja(Objeto("Drone", -7f, 0.6f, -0.5f), 0.3f, 0.1f, 0.3f);
 		drone.AddComponent<Rigidbody>();
+		drone.AddComponent<vueladron>();
 		Caja(Objeto("mushroom_1", -6f, 0.1f, 0.5f), 0.2f, 0.2f, 0.2f);
 		Caja(Objeto("Clock", 11f, 0.2f, 0.5f), 0.2f, 0.4f, 0.2f);
 		Caja(Objeto("Robot", 9.8f, 0.1f, 0.4f), 0.2f, 0.2f, 0.2f);
@@ -164,7 +168,6 @@ public static class Escenas
 		gato.OtroGatito = otros[0]; gato.OtroGatito2 = otros[1]; gato.OtroGatito4 = otros[2];
 
 		// The interface: labels, options, panels and buttons.
-		GameObject canvas = Objeto("Interface");
 		gato.CanvasInterface = canvas;
 		GameObject fondo = Objeto("FondoPant", 0, 0, 0, canvas.transform);
 		gato.FondoPant = fondo;

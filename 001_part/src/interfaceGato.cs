@@ -188,7 +188,7 @@ public class interfaceGato : MonoBehaviour
 		else Musica=true;
 		Music.isOn=Musica;
 		int micro=0;
-		if(PlayerPrefs.HasKey("micro")) micro=PlayerPrefs.GetInt("micro");
+		if(PlayerPrefs.HasKey("microfono")) micro=PlayerPrefs.GetInt("microfono");
 		if(micro==0) Microfono=false;
 		else Microfono=true;
 		Microf.isOn=Microfono;
@@ -206,14 +206,14 @@ public class interfaceGato : MonoBehaviour
 		Navidad();
 	}
 	/// <summary>
-	/// Copies the toggle into the shared Microfono flag and stores 1 or 0 under micro, the key
+	/// Copies the toggle into the shared Microfono flag and stores 1 or 0 under microfono, the key
 	/// Start reads.
 	/// </summary>
 	public virtual void MicroOn() {
 		Microfono=Microf.isOn;
 		if(Microfono)
-			PlayerPrefs.SetInt("micro",1);
-		else PlayerPrefs.SetInt("micro",0);
+			PlayerPrefs.SetInt("microfono",1);
+		else PlayerPrefs.SetInt("microfono",0);
 	}
 	/// <summary>
 	/// Mutes or unmutes the decoration kit's audio when that object is active, and otherwise the

@@ -57,17 +57,14 @@ namespace UnityEngine
 		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
-		public Rect screenRect
+		public Rect GetScreenRect()
 		{
-			get
-			{
-				Vector3 p = transform.position;
-				return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
-			}
+			Vector3 p = transform.position;
+			return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
 		}
 		public bool HitTest(Vector3 screenPosition)
 		{
-			return enabled && gameObject.activeInHierarchy && screenRect.Contains(screenPosition);
+			return enabled && gameObject.activeInHierarchy && GetScreenRect().Contains(screenPosition);
 		}
 	}
 
