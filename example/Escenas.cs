@@ -82,9 +82,9 @@ public static class Escenas
 		Caja(Objeto("Limite1", -0.6f, 0.3f, -0.7f, limites.transform), 0.1f, 0.6f, 4.2f);
 		Caja(Objeto("Limite2", 3.5f, 0.3f, -0.7f, limites.transform), 0.1f, 0.6f, 4.2f);
 		Caja(Objeto("Limite7", -1.5f, 0.3f, -0.2f, limites.transform), 0.1f, 0.6f, 1);
-		Objeto("Camara2", -2.3f, 0.8f, -1.2f).transform.LookAt(new Vector3(-2.01f, 0.565f, -0.22f));
-		Caja(Objeto("Comida", -1.8f, 0.55f, -0.2f), 0.2f, 0.1f, 0.2f);
-		Objeto("nivelcomida", -1.8f, 0.6f, -0.2f);
+		Objeto("Camara2", -1.4f, 0.62f, -1f).transform.LookAt(new Vector3(-2.01f, 0.565f, -0.22f));
+		Caja(Objeto("Comida", -1.75f, 0.56f, -0.55f), 0.2f, 0.1f, 0.2f);
+		Objeto("nivelcomida", -1.75f, 0.6f, -0.55f);
 		GameObject casita = Caja(Objeto("Dollhouse", 0.2f, 0.2f, 1.0f), 0.4f, 0.4f, 0.4f);
 		Objeto("Spawn", 0.2f, 0.001f, 0.6f, casita.transform);
 		Objeto("luztecho", 1.5f, 2.5f, -0.7f).AddComponent<Light>();

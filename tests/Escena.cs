@@ -1,6 +1,9 @@
 // Test helper: every test starts from an empty scene and empty PlayerPrefs, one test at a time.
 using System;
 using System.IO;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +13,7 @@ public abstract class Escena : IDisposable
 {
 	protected Escena()
 	{
+		NuevoPrograma();
 		Engine.PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 		Engine.Reset();
 		Engine.ScreenWidth = 480; Engine.ScreenHeight = 800; Engine.ScreenDpi = 160;
@@ -19,6 +23,32 @@ public abstract class Escena : IDisposable
 	{
 		Engine.Reset();
 		File.Delete(Engine.PrefsFile);
+	}
+
+	static List<KeyValuePair<FieldInfo, object>> estaticos;
+	static readonly MethodInfo copia = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
+	/// <summary>A copy of the scripts' own objects (such as GatoEnCasa.Nivel), so that a test can't change the start values.</summary>
+	static object Copia(object v)
+	{
+		return v != null && v.GetType().Assembly == typeof(GatoEnCasa).Assembly ? copia.Invoke(v, null) : v;
+	}
+
+	/// <summary>The scripts' static fields as a new start of the program has them: kept from before the first test, put back before each.</summary>
+	static void NuevoPrograma()
+	{
+		if (estaticos == null)
+		{
+			estaticos = new List<KeyValuePair<FieldInfo, object>>();
+			foreach (Type t in typeof(GatoEnCasa).Assembly.GetTypes())
+			{
+				if (t.ContainsGenericParameters || t.Name.StartsWith("<")) continue;
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly) estaticos.Add(new KeyValuePair<FieldInfo, object>(f, Copia(f.GetValue(null))));
+			}
+		}
+		foreach (var e in estaticos) e.Key.SetValue(null, Copia(e.Value));
 	}
 
 	/// <summary>Loads one of the example's scenes and runs its first frame.</summary>
@@ -35,13 +65,15 @@ public abstract class Escena : IDisposable
 		for (float t = 0; t < segundos && Application.loadedLevelName != escena; t += Time.deltaTime) Engine.Frame();
 	}
 
-	/// <summary>An inactive object: the test sets its scripts' fields, then activates it as a scene load does.</summary>
-	protected static GameObject Objeto(string nombre, Vector3 posicion)
+	/// <summary>A tap on the screen point where the main camera sees the world point: a press for one frame.</summary>
+	protected static void Toca(Vector3 punto)
 	{
-		var o = new GameObject(nombre);
-		o.SetActive(false);
-		o.transform.position = posicion;
-		return o;
+		Camera cam = Camera.main;
+		Vector3 local = Quaternion.Inverse(cam.transform.rotation) * (punto - cam.transform.position);
+		float tan = (float)Math.Tan(cam.fieldOfView * Mathf.Deg2Rad / 2);
+		Engine.PressMouse((local.x / (local.z * tan * Screen.width / Screen.height) + 1) / 2 * Screen.width, (local.y / (local.z * tan) + 1) / 2 * Screen.height);
+		Engine.Frame();
+		Engine.ReleaseMouse();
 	}
 
 	/// <summary>A main camera at the origin looking along z.</summary>

@@ -16,6 +16,8 @@ namespace UnityEngine
 		internal static string levelToLoad;
 		static bool loading;
 
+		/// <summary>The objects of the scene, for the host to look at.</summary>
+		public static GameObject[] Objects { get { return objects.Where(o => !o.destroyed).ToArray(); } }
 		/// <summary>Builders of the scenes the code may load, by name; the host fills them.</summary>
 		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		/// <summary>Stands for the animator controller: a bool parameter and the state it leads to, first true one wins.</summary>
