@@ -36,8 +36,13 @@ public class ServidorTests : Escena, IDisposable
 		PlayerPrefs.SetInt("puntos", 900);
 		Carga("encasa1");
 		Engine.PressKey(KeyCode.Escape);
-		Espera(() => Application.loadedLevelName == "menuini" && Engine.Logs.Contains("OK"));
+		Espera(() => Application.loadedLevelName == "menuini");
 		Assert.Equal(0, PlayerPrefs.GetInt("datosnubeleidos"));
+		string guardado = "FAIL";
+		using (var web = new HttpClient())
+			for (int i = 0; i < 100 && guardado == "FAIL"; i++, System.Threading.Thread.Sleep(20))
+				guardado = web.GetStringAsync("http://api.example/apis/gatitoz.php?accion=leejugador&cliente=" + SystemInfo.deviceUniqueIdentifier).Result;
+		Assert.Contains("\"nivel\":\"7\"", guardado);
 
 		Engine.Reset();
 		PlayerPrefs.SetInt("datosnubeleidos", 0);

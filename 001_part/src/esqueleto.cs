@@ -20,7 +20,7 @@ public class esqueleto : MonoBehaviour
  	{
 		
 		// Names must match exactly; the cat needs a Rigidbody and this object an AudioSource.
-		if (hit.gameObject.name=="Gatito"||hit.gameObject.name=="Gatit2")
+		if (hit.gameObject.name=="Gatito"||hit.gameObject.name=="Gatito2")
 		{
 		animator.SetBool("Attack",true);
 		hit.gameObject.GetComponent<Rigidbody>().AddForce(0.2f, 0,0.5f);		

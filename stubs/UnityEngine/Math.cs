@@ -56,7 +56,8 @@ namespace UnityEngine
 			float len = lc + Mathf.Clamp(lt - lc, -maxMagnitudeDelta, maxMagnitudeDelta);
 			if (angle <= maxRadiansDelta) return b * len;
 			Vector3 axis = Cross(a, b);
-			if (axis.sqrMagnitude < 1e-12f) axis = Math.Abs(a.y) < 0.99f ? Cross(a, new Vector3(0, 1, 0)) : Cross(a, new Vector3(1, 0, 0));
+			// Opposite vectors: any axis at right angles will do; a level vector turns about the vertical.
+			if (axis.sqrMagnitude < 1e-12f) axis = Math.Abs(a.z) > 0.7071f ? new Vector3(0, -a.z, a.y) : new Vector3(-a.y, a.x, 0);
 			return (Quaternion.AngleAxis(maxRadiansDelta * Mathf.Rad2Deg, axis.normalized) * a) * len;
 		}
 		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
