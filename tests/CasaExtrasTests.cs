@@ -5,10 +5,6 @@ using Xunit;
 
 public class CasaExtrasTests : Escena
 {
-	static GatoEnCasa Gato() { return GameObject.Find("Gatito").GetComponent<GatoEnCasa>(); }
-	static Animator Anim(string nombre = "Gatito") { return GameObject.Find(nombre).GetComponent<Animator>(); }
-	static float Distancia(Vector3 a, Vector3 b) { a.y = b.y = 0; return Vector3.Distance(a, b); }
-
 	[Fact]
 	public void UnlockedGardenTakesEveryoneThereAndBack()
 	{

@@ -8,7 +8,6 @@ using Xunit;
 public class CasaTests : Escena
 {
 	static int Ahora() { return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds; }
-	static GatoEnCasa Gato() { return GameObject.Find("Gatito").GetComponent<GatoEnCasa>(); }
 	static interfaceGato Interfaz() { return GameObject.Find("Interface").GetComponent<interfaceGato>(); }
 
 	[Fact]

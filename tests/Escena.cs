@@ -65,6 +65,11 @@ public abstract class Escena : IDisposable
 		for (float t = 0; t < segundos && Application.loadedLevelName != escena; t += Time.deltaTime) Engine.Frame();
 	}
 
+	protected static GatoEnCasa Gato() { return GameObject.Find("Gatito").GetComponent<GatoEnCasa>(); }
+	protected static Animator Anim(string nombre = "Gatito") { return GameObject.Find(nombre).GetComponent<Animator>(); }
+	/// <summary>The distance on the floor, leaving heights aside.</summary>
+	protected static float Distancia(Vector3 a, Vector3 b) { a.y = b.y = 0; return Vector3.Distance(a, b); }
+
 	/// <summary>A tap on the screen point where the main camera sees the world point: a press for one frame.</summary>
 	protected static void Toca(Vector3 punto)
 	{

@@ -4,10 +4,6 @@ using Xunit;
 
 public class JuegaTests : Escena
 {
-	static GatoEnCasa Gato() { return GameObject.Find("Gatito").GetComponent<GatoEnCasa>(); }
-	static Animator Anim() { return GameObject.Find("Gatito").GetComponent<Animator>(); }
-	static float Distancia(Vector3 a, Vector3 b) { a.y = b.y = 0; return Vector3.Distance(a, b); }
-
 	[Fact]
 	public void TapOnTheFloorSendsTheKittenTrottingThere()
 	{
