@@ -55,6 +55,7 @@ public abstract class Escena : IDisposable
 	protected static void Carga(string escena)
 	{
 		Escenas.Registra();
+		Juegos.Registra();
 		Engine.Load(escena);
 		Engine.Frame();
 	}
@@ -73,12 +74,19 @@ public abstract class Escena : IDisposable
 	/// <summary>A tap on the screen point where the main camera sees the world point: a press for one frame.</summary>
 	protected static void Toca(Vector3 punto)
 	{
+		Vector2 p = Pantalla(punto);
+		Engine.PressMouse(p.x, p.y);
+		Engine.Frame();
+		Engine.ReleaseMouse();
+	}
+
+	/// <summary>The screen point (pixels, y up) where the main camera sees the world point.</summary>
+	protected static Vector2 Pantalla(Vector3 punto)
+	{
 		Camera cam = Camera.main;
 		Vector3 local = Quaternion.Inverse(cam.transform.rotation) * (punto - cam.transform.position);
 		float tan = (float)Math.Tan(cam.fieldOfView * Mathf.Deg2Rad / 2);
-		Engine.PressMouse((local.x / (local.z * tan * Screen.width / Screen.height) + 1) / 2 * Screen.width, (local.y / (local.z * tan) + 1) / 2 * Screen.height);
-		Engine.Frame();
-		Engine.ReleaseMouse();
+		return new Vector2((local.x / (local.z * tan * Screen.width / Screen.height) + 1) / 2 * Screen.width, (local.y / (local.z * tan) + 1) / 2 * Screen.height);
 	}
 
 	/// <summary>A main camera at the origin looking along z.</summary>

@@ -4,6 +4,12 @@ using UnityEngine;
 
 public static class Juegos
 {
+	public static void Registra()
+	{
+		Engine.Scenes["minigolf"] = () => Minigolf();
+		Engine.Scenes["bathroom"] = Bano;
+	}
+
 	/// <summary>Presses the centre of the rect where the last frame's OnGUI drew the text, for one frame.</summary>
 	public static void Pulsa(string texto)
 	{
@@ -34,5 +40,61 @@ public static class Juegos
 		juego.Loading = Escenas.Objeto("Loading");
 		juego.Loading.SetActive(false);
 		return juego;
+	}
+
+	static GUITexture Boton(string nombre, float x, float y)
+	{
+		var boton = Escenas.Objeto(nombre, x, y).AddComponent<GUITexture>();
+		boton.pixelInset = new Rect(0, 0, 64, 64);
+		return boton;
+	}
+
+	static Animation Animacion(GameObject o, params string[] clips)
+	{
+		var anim = o.AddComponent<Animation>();
+		foreach (string clip in clips) anim.AddClip(new AnimationClip { length = 1 }, clip);
+		return anim;
+	}
+
+	/// <summary>The bathroom ("bathroom"): the faucet, the water, the kitten, the sponge and towel buttons.</summary>
+	public static void Bano()
+	{
+		GameObject camara = Escenas.Objeto("Main Camera", 0, 0.5f, -1.5f);
+		camara.tag = "MainCamera";
+		camara.AddComponent<Camera>();
+		Escenas.Objeto("NivelAgua", 0, 0.001f, 0);
+		Escenas.Objeto("Pelota", 1, 0.2f, 0);
+		GameObject gatito = Escenas.Caja(Escenas.Objeto("gatito", 0, 0.2f, 0), 0.3f, 0.3f, 0.3f);
+		var malla = gatito.AddComponent<Renderer>();
+		var anim = gatito.AddComponent<Animator>();
+		gatito.AddComponent<gatobanyo>();
+
+		GUITexture esponja = Boton("BotonEsponja", 0.5f, 0.5f);
+		esponja.enabled = false;
+		esponja.gameObject.AddComponent<AudioSource>();
+		var lava = esponja.gameObject.AddComponent<botonesponja>();
+		lava.animator = anim;
+		lava.mallagato = malla;
+		lava.Pieles = new Texture2D[8];
+		for (int i = 0; i < 8; i++) lava.Pieles[i] = new Texture2D(1, 1);
+		lava.Particulas = Escenas.Objeto("Espuma").AddComponent<ParticleSystem>();
+		lava.Toalla = Boton("Toalla", 0.5f, 0.5f);
+		lava.LLeno = new AudioClip();
+
+		GameObject grifo = Escenas.Caja(Escenas.Objeto("grifo", 0.4f, 0.6f, 0.3f), 0.15f, 0.15f, 0.15f);
+		Animacion(grifo, "abregrifo", "cierragrifo");
+		grifo.AddComponent<AudioSource>();
+		var agua = grifo.AddComponent<animagrifo>();
+		agua.Particulas = Escenas.Objeto("Chorro").AddComponent<ParticleSystem>();
+		agua.texturabtn = esponja;
+		agua.ConoInfo = Escenas.Objeto("ConoInfo");
+
+		var casa = Boton("BotonCasa", 0.5f, 0.5f).gameObject.AddComponent<btnRetornoHome>();
+		casa.Loading = Escenas.Objeto("Loading");
+		casa.Loading.SetActive(false);
+		casa.Luz = Escenas.Objeto("Luz");
+		var pieles = Boton("BotonPieles", 0.5f, 0.3f).gameObject.AddComponent<ocultabtn>();
+		pieles.Pieles = new Texture2D[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+		pieles.rend = malla;
 	}
 }

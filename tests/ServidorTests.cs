@@ -74,8 +74,7 @@ public class ServidorTests : Escena, IDisposable
 			foreach (string marca in new[] { "nombregato=Ana&puntos=50", "nombregato=Bea&puntos=120" })
 				web.GetStringAsync("http://scores.example/apis/gatitoz.php?accion=leeclas&cliente=otro&juegoid=1&" + marca).Wait();
 		PlayerPrefs.SetString("nombre", "Misi");
-		Juegos.Minigolf();
-		Engine.Frame();
+		Carga("minigolf");
 		Juegos.Pulsa("OK");
 		Engine.Run(301);
 		Espera(() => Engine.GuiTexts.Any(t => t.Key == "Ana"));
