@@ -8,12 +8,16 @@ public static class Juegos
 	{
 		Engine.Scenes["minigolf"] = () => Minigolf();
 		Engine.Scenes["bathroom"] = Bano;
+		Engine.Scenes["tienda"] = Tienda;
 	}
 
-	/// <summary>Presses the centre of the rect where the last frame's OnGUI drew the text, for one frame.</summary>
-	public static void Pulsa(string texto)
+	/// <summary>Presses the centre of the rect where the last frame's OnGUI drew the text, for one frame;
+	/// with despues, the first such text drawn after that one.</summary>
+	public static void Pulsa(string texto, string despues = null)
 	{
-		Rect r = Engine.GuiTexts.Last(t => t.Key == texto).Value;
+		var textos = Engine.GuiTexts;
+		int desde = despues == null ? 0 : textos.FindIndex(t => t.Key == despues);
+		Rect r = textos.Skip(desde).First(t => t.Key == texto).Value;
 		Engine.PressMouse(r.x + r.width / 2, Screen.height - (r.y + r.height / 2));
 		Engine.Frame();
 		Engine.ReleaseMouse();
@@ -96,5 +100,15 @@ public static class Juegos
 		var pieles = Boton("BotonPieles", 0.5f, 0.3f).gameObject.AddComponent<ocultabtn>();
 		pieles.Pieles = new Texture2D[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
 		pieles.rend = malla;
+	}
+
+	/// <summary>The shop ("tienda").</summary>
+	public static void Tienda()
+	{
+		GameObject o = Escenas.Objeto("Tienda");
+		var tienda = o.AddComponent<tiendajs>();
+		tienda.imagenes = new Texture2D[20];
+		tienda.Loading = Escenas.Objeto("Loading");
+		tienda.Loading.SetActive(false);
 	}
 }
