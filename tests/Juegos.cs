@@ -35,6 +35,10 @@ public static class Juegos
 		Escenas.Caja(Escenas.Objeto("Suelo", 2.5f, -0.05f, 2.5f), 6, 0.1f, 6);
 		GameObject pelota = Escenas.Caja(Escenas.Objeto("Pelota01", 2.5f, 0.1f, 2.5f), 0.2f, 0.2f, 0.2f);
 		pelota.AddComponent<Rigidbody>();
+		pelota.AddComponent<pelotaenjuego>().bote = new AudioClip();
+		Escenas.Caja(Escenas.Objeto("Cubo", 4, 0.2f, 4), 0.4f, 0.4f, 0.4f).AddComponent<ControlCubo>();
+		GameObject esfera = Escenas.Caja(Escenas.Objeto("Sphere", 1, 0, 3.5f), 0.4f, 0.4f, 0.4f);
+		esfera.AddComponent<esferacentro>().golpe = new AudioClip();
 		GameObject gatito = Escenas.Caja(Escenas.Objeto("Gatito", 2, 0.001f, 1), 0.15f, 0.2f, 0.35f);
 		gatito.AddComponent<Animator>();
 		var juego = gatito.AddComponent<GatoMinigolf>();
