@@ -9,6 +9,7 @@ public static class Juegos
 		Engine.Scenes["minigolf"] = () => Minigolf();
 		Engine.Scenes["bathroom"] = Bano;
 		Engine.Scenes["tienda"] = Tienda;
+		Engine.Scenes["plataforma"] = Plataforma;
 	}
 
 	/// <summary>Presses the centre of the rect where the last frame's OnGUI drew the text, for one frame;
@@ -114,5 +115,26 @@ public static class Juegos
 		tienda.imagenes = new Texture2D[20];
 		tienda.Loading = Escenas.Objeto("Loading");
 		tienda.Loading.SetActive(false);
+	}
+
+	/// <summary>Platforms ("plataforma").</summary>
+	public static void Plataforma()
+	{
+		Engine.AnimatorStates.Clear();
+		foreach (string[] e in new[] { new[] { "Corresalta", "BaseLayer.A_corresalta" }, new[] { "Trota", "BaseLayer.A_run" }, new[] { "Patras", "BaseLayer.Andareves" }, new[] { "Anda", "BaseLayer.A_walk" } })
+			Engine.AnimatorStates.Add(new System.Collections.Generic.KeyValuePair<string, string>(e[0], e[1]));
+		GameObject camara = Escenas.Objeto("Main Camera", 0, 0.6f, -1);
+		camara.tag = "MainCamera";
+		camara.AddComponent<Camera>();
+		Escenas.Objeto("Musica").AddComponent<AudioSource>();
+		Escenas.Objeto("Luz").AddComponent<Light>();
+		Escenas.Objeto("Microfono").AddComponent<MicControl>();
+		GameObject gatito = Escenas.Caja(Escenas.Objeto("Gatito", 0, 0.001f, 0), 0.15f, 0.2f, 0.35f);
+		gatito.AddComponent<Animator>();
+		gatito.AddComponent<Rigidbody>();
+		gatito.AddComponent<AudioSource>();
+		var juego = gatito.AddComponent<gatoplataforma>();
+		juego.Loading = Escenas.Objeto("Loading");
+		juego.Loading.SetActive(false);
 	}
 }
