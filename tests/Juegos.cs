@@ -10,6 +10,7 @@ public static class Juegos
 		Engine.Scenes["bathroom"] = Bano;
 		Engine.Scenes["tienda"] = Tienda;
 		Engine.Scenes["plataforma"] = Plataforma;
+		Engine.Scenes["juegoparejas"] = Parejas;
 	}
 
 	/// <summary>Presses the centre of the rect where the last frame's OnGUI drew the text, for one frame;
@@ -134,6 +135,37 @@ public static class Juegos
 		gatito.AddComponent<Rigidbody>();
 		gatito.AddComponent<AudioSource>();
 		var juego = gatito.AddComponent<gatoplataforma>();
+		juego.Loading = Escenas.Objeto("Loading");
+		juego.Loading.SetActive(false);
+	}
+
+	/// <summary>Memory pairs ("juegoparejas"): twenty cards on a 4 by 5 board seen from above.</summary>
+	public static void Parejas()
+	{
+		GameObject camara = Escenas.Objeto("Main Camera", 0, 10, 0);
+		camara.tag = "MainCamera";
+		camara.transform.rotation = Quaternion.Euler(90, 0, 0);
+		camara.AddComponent<Camera>();
+		camara.AddComponent<AudioSource>();
+		Escenas.Caja(Escenas.Objeto("Fondo", 0, -0.5f, 0), 12, 0.1f, 12);
+		for (int i = 0; i < 20; i++)
+		{
+			GameObject carta = Escenas.Caja(Escenas.Objeto("Ficha" + (i + 1), -3 + 2 * (i % 4), 0, -4 + 2 * (i / 4)), 1.5f, 0.1f, 1.5f);
+			carta.AddComponent<ficha>();
+			Escenas.Objeto("Plane", carta.transform.position.x, 0.05f, carta.transform.position.z, carta.transform).AddComponent<Renderer>();
+		}
+		Escenas.Objeto("GooglePlay").AddComponent<MainGui>();
+		GameObject manager = Escenas.Objeto("GameManager");
+		manager.AddComponent<AudioSource>();
+		var juego = manager.AddComponent<gamemanager>();
+		juego.CaraFicha = new Material[10];
+		for (int i = 0; i < 10; i++) juego.CaraFicha[i] = new Material { mainTexture = new Texture2D(1, 1) };
+		juego.Marcador = new GUISkin();
+		juego.anim = Escenas.Objeto("Gato").AddComponent<Animator>();
+		juego.Gato = juego.anim.gameObject;
+		juego.Fundido = Escenas.Objeto("Fundido", 0.5f, 0.5f);
+		juego.Fundido.AddComponent<GUITexture>();
+		juego.ColorFunde = new Color(0, 0, 0, 1);
 		juego.Loading = Escenas.Objeto("Loading");
 		juego.Loading.SetActive(false);
 	}
