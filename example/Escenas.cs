@@ -98,7 +98,7 @@ public static class Escenas
 		var bote = pelota.AddComponent<pelotaencasa>();
 		pelota.AddComponent<AudioSource>();
 		bote.SonidoBote = Clip("bote");
-		bote.Explo = Inactivo("Explo");
+		bote.Explo = Engine.Prefab("Explo");
 		GameObject drone = Caja(Objeto("Drone", -7f, 0.6f, -0.5f), 0.3f, 0.1f, 0.3f);
 		drone.AddComponent<Rigidbody>();
 		drone.AddComponent<vueladron>();

@@ -11,6 +11,20 @@ public static class Juegos
 		Engine.Scenes["tienda"] = Tienda;
 		Engine.Scenes["plataforma"] = Plataforma;
 		Engine.Scenes["juegoparejas"] = Parejas;
+		Engine.Scenes["fireworks"] = Fuegos;
+	}
+
+	/// <summary>The kitten of the fireworks and the street ride, sitting in its saved skin.</summary>
+	static gato_ensanjuan GatoSentado()
+	{
+		var gato = Escenas.Objeto("Gatito").AddComponent<gato_ensanjuan>();
+		gato.anim = gato.gameObject.AddComponent<Animator>();
+		gato.mallagato = gato.gameObject.AddComponent<Renderer>();
+		gato.Pieles = new Texture2D[7];
+		for (int i = 0; i < 7; i++) gato.Pieles[i] = new Texture2D(1, 1);
+		gato.Loading = Escenas.Objeto("Loading");
+		gato.Loading.SetActive(false);
+		return gato;
 	}
 
 	/// <summary>Presses the centre of the rect where the last frame's OnGUI drew the text, for one frame;
@@ -168,5 +182,31 @@ public static class Juegos
 		juego.ColorFunde = new Color(0, 0, 0, 1);
 		juego.Loading = Escenas.Objeto("Loading");
 		juego.Loading.SetActive(false);
+	}
+
+	/// <summary>Fireworks ("fireworks"): the launcher, its shells and the kitten.</summary>
+	public static void Fuegos()
+	{
+		GatoSentado();
+		GameObject carcasa = Engine.Prefab("Carcasa");
+		carcasa.AddComponent<Rigidbody>();
+		carcasa.AddComponent<Renderer>();
+		carcasa.AddComponent<AudioSource>();
+		var cohete = carcasa.AddComponent<carcasa>();
+		cohete.Explo = Engine.Prefab("Explo");
+		cohete.Explo2 = Engine.Prefab("Explo2");
+		cohete.Humo = Engine.Prefab("Humo");
+		cohete.AudioExplo = new AudioClip();
+		cohete.AudioExplo2 = new AudioClip();
+		GameObject lanzador = Escenas.Objeto("Lanzador", 0, 0, 0);
+		lanzador.AddComponent<AudioSource>();
+		var lanza = lanzador.AddComponent<lanzador1>();
+		lanza.Carcasa = carcasa;
+		lanza.FirePoint = Escenas.Objeto("FirePoint", 0, 1, 0, lanzador.transform).transform;
+		lanza.FirePoint.rotation = Quaternion.Euler(-90, 0, 0);
+		lanza.ExploDisp = Engine.Prefab("ExploDisp");
+		lanza.Chispas = Engine.Prefab("Chispas");
+		lanza.Contador = Escenas.Objeto("Contador").AddComponent<UnityEngine.UI.Text>();
+		lanza.Info = Escenas.Objeto("Info");
 	}
 }

@@ -49,6 +49,9 @@ namespace UnityEngine
 		/// <summary>Feeds samples to the microphone, as if the device had just recorded them.</summary>
 		public static void Speak(float[] samples) { Microphone.Write(samples); }
 
+		/// <summary>A prefab: an object kept out of the scene, whose copies (Instantiate) are in it.</summary>
+		public static GameObject Prefab(string name) { return new GameObject(name) { asset = true }; }
+
 		/// <summary>As a new start of the program: an empty scene, and PlayerPrefs read back from the saved file.</summary>
 		public static void Restart() { Reset(); PlayerPrefs.Unload(); }
 

@@ -60,7 +60,8 @@ namespace UnityEngine
 		}
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfFlag; } }
-		public bool activeInHierarchy { get { return activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool asset;
+		public bool activeInHierarchy { get { return !asset && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value) { activeSelfFlag = value; Engine.Refresh(this); }
 
