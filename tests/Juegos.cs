@@ -12,6 +12,7 @@ public static class Juegos
 		Engine.Scenes["plataforma"] = Plataforma;
 		Engine.Scenes["juegoparejas"] = Parejas;
 		Engine.Scenes["fireworks"] = Fuegos;
+		Engine.Scenes["enlacalle"] = Calle;
 	}
 
 	/// <summary>The kitten of the fireworks and the street ride, sitting in its saved skin.</summary>
@@ -208,5 +209,69 @@ public static class Juegos
 		lanza.Chispas = Engine.Prefab("Chispas");
 		lanza.Contador = Escenas.Objeto("Contador").AddComponent<UnityEngine.UI.Text>();
 		lanza.Info = Escenas.Objeto("Info");
+	}
+
+	static Gatito GatoCalle(string nombre, Transform padre = null)
+	{
+		GameObject o = Escenas.Caja(Escenas.Objeto(nombre, 0, 0, 0, padre), 0.15f, 0.2f, 0.35f);
+		o.tag = "Player";
+		o.AddComponent<AudioSource>();
+		o.AddComponent<Rigidbody>();
+		var gato = o.AddComponent<Gatito>();
+		gato.anim = o.AddComponent<Animator>();
+		gato.rend = o.AddComponent<Renderer>();
+		gato.Pieles = new Texture2D[7];
+		for (int i = 0; i < 7; i++) gato.Pieles[i] = new Texture2D(1, 1);
+		gato.Complementos = new[] { Escenas.Objeto("collarpuesto", 0, 0, 0, o.transform) };
+		gato.Casco = Escenas.Objeto("casco", 0, 0, 0, o.transform);
+		return gato;
+	}
+
+	/// <summary>The street ride ("enlacalle"): the kitten, the horse, the motorbike, coins, a door, a barrel.</summary>
+	public static void Calle()
+	{
+		Escenas.Objeto("Musica").AddComponent<AudioSource>();
+		Escenas.Objeto("Luz").AddComponent<Light>();
+		Escenas.Objeto("NombreTexto").AddComponent<UnityEngine.UI.Text>();
+		GameObject ui = Escenas.Objeto("Interface");
+		var jog = ui.AddComponent<interfacejog>();
+		jog.Gato = GatoCalle("Gatito").gameObject;
+		jog.GatoEnMoto = GatoCalle("gatoenmoto").gameObject;
+		jog.GatoEnCaballo = Escenas.Objeto("GatoEnCaballo", 0, 1, 3);
+		jog.Caballo = Escenas.Objeto("Caballo", 0, 0, 5);
+		jog.Caballo.transform.rotation = Quaternion.Euler(0, 180, 0);
+		jog.Caballo.AddComponent<caballo>().anim = jog.Caballo.AddComponent<Animator>();
+		jog.CamGato = Escenas.Objeto("CamGato");
+		jog.CamCaballo = Escenas.Objeto("CamCaballo");
+		jog.Loading = Escenas.Objeto("Loading");
+		jog.Loading.SetActive(false);
+		jog.PanelFinal = Escenas.Objeto("PanelFinal");
+		jog.CartelIni = Escenas.Objeto("CartelIni");
+		jog.CartelIni.SetActive(false);
+		jog.MarcadorMonedas = Escenas.Objeto("Monedas").AddComponent<UnityEngine.UI.Text>();
+		foreach (string cosa in new[] { "collar", "cascomoto", "motocross", "Horse" }) Escenas.Caja(Escenas.Objeto(cosa), 0.3f, 0.3f, 0.3f);
+		GameObject moneda = Escenas.Caja(Escenas.Objeto("Moneda"), 0.2f, 0.2f, 0.2f);
+		moneda.AddComponent<AudioSource>().clip = new AudioClip();
+		moneda.AddComponent<SpriteRenderer>();
+		var coin = moneda.AddComponent<Coin>();
+		coin.PointsToAdd = 5;
+		coin.Effect = Engine.Prefab("Brillo");
+		GameObject puerta = Escenas.Caja(Escenas.Objeto("PuertaLLave"), 1, 2, 0.2f);
+		puerta.AddComponent<AudioSource>();
+		var abre = puerta.AddComponent<abrepuerta>();
+		abre.Ruido = new AudioClip();
+		abre.puerta = Escenas.Objeto("Hoja", 0, 0, 0, puerta.transform);
+		abre.Mensaje = Escenas.Objeto("Mensaje");
+		abre.Mensaje.AddComponent<AudioSource>();
+		abre.Mensaje.AddComponent<panelmensaje>().texto = Escenas.Objeto("TextoMensaje", 0, 0, 0, abre.Mensaje.transform).AddComponent<UnityEngine.UI.Text>();
+		abre.Mensaje.SetActive(false);
+		GameObject barril = Escenas.Caja(Escenas.Objeto("Barril"), 0.5f, 1, 0.5f);
+		barril.tag = "Barriles";
+		barril.AddComponent<AudioSource>();
+		var bum = barril.AddComponent<explota>();
+		bum.explo = Engine.Prefab("Explosion");
+		bum.SExplo = new AudioClip();
+		bum.golpe = new AudioClip();
+		jog.GatoEnMoto.SetActive(false);
 	}
 }

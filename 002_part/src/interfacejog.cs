@@ -17,6 +17,7 @@ public class interfacejog : MonoBehaviour {
 	public GameObject CamGato;
 	public GameObject CamCaballo;
 	public GameObject GatoEnCaballo;
+	public GameObject GatoEnMoto;
 	int Music;
 	
 	public Text MarcadorMonedas;
@@ -88,6 +89,12 @@ public class interfacejog : MonoBehaviour {
 		else
 			GameObject.Find("Musica").GetComponent<AudioSource>().mute=true;
 		
+	}
+	
+	void FijaMoto(Vector3 pos)
+	{
+		GatoEnMoto.SetActive(true);
+		Gato.SetActive(false);
 	}
 	
 	void BajaCaballo()
