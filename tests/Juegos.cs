@@ -13,6 +13,7 @@ public static class Juegos
 		Engine.Scenes["juegoparejas"] = Parejas;
 		Engine.Scenes["fireworks"] = Fuegos;
 		Engine.Scenes["enlacalle"] = Calle;
+		Engine.Scenes["acuario"] = Acuario;
 	}
 
 	/// <summary>The kitten of the fireworks and the street ride, sitting in its saved skin.</summary>
@@ -273,5 +274,20 @@ public static class Juegos
 		bum.SExplo = new AudioClip();
 		bum.golpe = new AudioClip();
 		jog.GatoEnMoto.SetActive(false);
+	}
+
+	/// <summary>The aquarium ("acuario"): the front glass, a fish and the sponge, seen from z -5.</summary>
+	public static void Acuario()
+	{
+		GameObject camara = Escenas.Objeto("Main Camera", 0, 0, -5);
+		camara.tag = "MainCamera";
+		camara.AddComponent<Camera>();
+		Escenas.Objeto("interface").AddComponent<InterfacePrin>();
+		GameObject tapa = Escenas.Caja(Escenas.Objeto("TapaFrontal", 0, 0, 0), 6, 6, 0.1f);
+		tapa.AddComponent<Renderer>().material.color = new Color(1, 1, 1, 0.5f);
+		GameObject pez = Escenas.Objeto("Pez", 0, 0, 2);
+		Animacion(pez, "nada");
+		pez.AddComponent<ai_pez>();
+		Escenas.Objeto("Esponja", 400, 100, 0).AddComponent<botonesponjalimp>();
 	}
 }
