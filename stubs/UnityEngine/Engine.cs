@@ -71,7 +71,7 @@ namespace UnityEngine
 		/// <summary>Runs frames for the given game time.</summary>
 		public static void Run(float seconds) { int n = (int)Math.Round(seconds / Time.deltaTime); for (int i = 0; i < n; i++) Frame(); }
 
-		/// <summary>One frame: Start, FixedUpdate, OnMouseDown, Update, coroutines, OnGUI, destroys, a level load.</summary>
+		/// <summary>One frame: Start, FixedUpdate, OnMouseDown, Update, coroutines, OnPostRender (a camera's scripts), OnGUI, destroys, a level load.</summary>
 		public static void Frame()
 		{
 			Time.time += Time.deltaTime;
@@ -80,6 +80,7 @@ namespace UnityEngine
 			if (mouseDown) MouseDownTarget();
 			Call("Update");
 			foreach (Coroutine c in coroutines.ToArray()) if (coroutines.Contains(c) && (c.waiting == null || c.waiting())) Step(c);
+			foreach (MonoBehaviour b in Live()) if (b.started && b.GetComponent<Camera>() != null && b.GetComponent<Camera>().enabled) Invoke(b, "OnPostRender", null);
 			GuiTexts.Clear();
 			Event.current = new Event { type = EventType.Repaint };
 			Call("OnGUI");
