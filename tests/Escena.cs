@@ -16,6 +16,7 @@ public abstract class Escena : IDisposable
 		NuevoPrograma();
 		Engine.PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 		Engine.Reset();
+		UnityEngine.Random.InitState(1);
 		Engine.ScreenWidth = 480; Engine.ScreenHeight = 800; Engine.ScreenDpi = 160;
 	}
 

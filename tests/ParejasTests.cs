@@ -86,7 +86,9 @@ public class ParejasTests : Escena
 		PlayerPrefs.SetInt("puntos", 1000);
 		Carga("juegoparejas");
 		Engine.Run(29);
-		foreach (int n in Enumerable.Range(1, 20).Where(n => n % 2 == 1))
+		// The last tap lands where the Play button then shows, so it must not be on cards 10 or 11.
+		var bajoPlay = new[] { 10, 11 };
+		foreach (int n in Enumerable.Range(1, 20).Where(n => n % 2 == 1).OrderBy(n => bajoPlay.Contains(n) || bajoPlay.Contains(Pareja(n)) ? 0 : 1))
 		{
 			TocaCarta(n);
 			TocaCarta(Pareja(n));
