@@ -41,7 +41,7 @@ public class CasaExtrasTests : Escena
 		for (int i = 0; i < 600; i++)
 		{
 			Engine.Frame();
-			minima = Mathf.Min(minima, Mathf.Min(Distancia(Gato().transform.position, seta), Distancia(Gato().transform.position, drone)));
+			minima = System.Math.Min(minima, System.Math.Min(Distancia(Gato().transform.position, seta), Distancia(Gato().transform.position, drone)));
 		}
 		// It stops once within the garden's reach, a squared distance of 0.2.
 		Assert.InRange(minima, 0, 0.45f);

@@ -69,7 +69,7 @@ public class JuegaTests : Escena
 		Assert.Equal(Gato().transform.position.x, pelota.x);
 		Assert.True(Anim().GetBool("Trota"));
 		float minima = Distancia(Gato().transform.position, pelota);
-		for (int i = 0; i < 180; i++) { Engine.Frame(); minima = Mathf.Min(minima, Distancia(Gato().transform.position, pelota)); }
+		for (int i = 0; i < 180; i++) { Engine.Frame(); minima = System.Math.Min(minima, Distancia(Gato().transform.position, pelota)); }
 		Assert.InRange(minima, 0, 0.3f);
 	}
 

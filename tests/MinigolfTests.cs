@@ -21,7 +21,7 @@ public class MinigolfTests : Escena
 	{
 		Transform gato = GameObject.Find("Gatito").transform;
 		float minima = float.MaxValue;
-		for (int i = 0; i < 180; i++) { Engine.Frame(); minima = Mathf.Min(minima, Distancia(gato.position, Pelota().position)); }
+		for (int i = 0; i < 180; i++) { Engine.Frame(); minima = System.Math.Min(minima, Distancia(gato.position, Pelota().position)); }
 		return minima;
 	}
 

@@ -139,7 +139,7 @@ public class ParejasTests : Escena
 		for (int i = 0; i < 60 * 10; i++)
 		{
 			Engine.Frame();
-			menor = Mathf.Min(menor, carta.transform.localRotation.x - reposo.x);
+			menor = System.Math.Min(menor, carta.transform.localRotation.x - reposo.x);
 			mayor = Mathf.Max(mayor, carta.transform.localRotation.x - reposo.x);
 		}
 		Assert.InRange(mayor, 0.035f, 0.045f);

@@ -70,7 +70,7 @@ public class PequenosTests : Escena
 		var alas = new GameObject("alas");
 		new GameObject("bicho").AddComponent<FlyWings>().wings = alas.transform;
 		float menor = 1, mayor = -1;
-		for (int i = 0; i < 60; i++) { Engine.Frame(); menor = Mathf.Min(menor, alas.transform.localScale.z); mayor = Mathf.Max(mayor, alas.transform.localScale.z); }
+		for (int i = 0; i < 60; i++) { Engine.Frame(); menor = System.Math.Min(menor, alas.transform.localScale.z); mayor = Mathf.Max(mayor, alas.transform.localScale.z); }
 		Assert.InRange(menor, -0.5f, -0.4f);
 		Assert.InRange(mayor, 0.9f, 1);
 	}
@@ -106,7 +106,7 @@ public class PequenosTests : Escena
 		var boton = new GameObject("boton").AddComponent<botonvibra>();
 		boton.Cantidad = 1.2f;
 		float menor = 2, mayor = 0;
-		for (int i = 0; i < 600; i++) { Engine.Frame(); menor = Mathf.Min(menor, boton.transform.localScale.x); mayor = Mathf.Max(mayor, boton.transform.localScale.x); }
+		for (int i = 0; i < 600; i++) { Engine.Frame(); menor = System.Math.Min(menor, boton.transform.localScale.x); mayor = Mathf.Max(mayor, boton.transform.localScale.x); }
 		Assert.InRange(menor, 0.99f, 1);
 		Assert.InRange(mayor, 1.2f, 1.21f);
 	}

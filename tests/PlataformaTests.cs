@@ -135,7 +135,7 @@ public class PlataformaTests : Escena
 		for (int i = 0; i < 60 * 5; i++)
 		{
 			Engine.Frame();
-			menor = Mathf.Min(menor, plataforma.transform.localRotation.x);
+			menor = System.Math.Min(menor, plataforma.transform.localRotation.x);
 			mayor = Mathf.Max(mayor, plataforma.transform.localRotation.x);
 		}
 		Assert.InRange(mayor, 0.08f, 0.085f);

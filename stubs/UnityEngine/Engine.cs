@@ -52,9 +52,6 @@ namespace UnityEngine
 		/// <summary>A prefab: an object kept out of the scene, whose copies (Instantiate) are in it.</summary>
 		public static GameObject Prefab(string name) { return new GameObject(name) { asset = true }; }
 
-		/// <summary>As a new start of the program: an empty scene, and PlayerPrefs read back from the saved file.</summary>
-		public static void Restart() { Reset(); PlayerPrefs.Unload(); }
-
 		/// <summary>An empty scene, time at 0, no input, no logs and empty PlayerPrefs in memory.</summary>
 		public static void Reset()
 		{

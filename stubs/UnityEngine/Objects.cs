@@ -155,7 +155,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Vector3 localPos, localScl = Vector3.one;
 		Quaternion localRot = Quaternion.identity;
@@ -203,10 +203,8 @@ namespace UnityEngine
 		public void Translate(float x, float y, float z) { position = position + rotation * new Vector3(x, y, z); }
 		public void Translate(Vector3 v) { Translate(v.x, v.y, v.z); }
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string n) { return children.FirstOrDefault(c => c.name == n); }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

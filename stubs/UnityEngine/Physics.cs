@@ -14,11 +14,11 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+	public enum RigidbodyConstraints { None = 0, FreezePositionY = 4, FreezeRotation = 112 }
 	[Flags]
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4, CollidedSides = 1, CollidedAbove = 2, CollidedBelow = 4 }
+	public enum CollisionFlags { None = 0, CollidedBelow = 4 }
 
 	/// <summary>Keeps velocity and flags; AddForce changes the velocity.</summary>
 	public class Rigidbody : Component
@@ -34,21 +34,13 @@ namespace UnityEngine
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				default: velocity += force; break;
-			}
+			velocity += mode == ForceMode.Impulse ? force / mass : force / mass * Time.fixedDeltaTime;
 		}
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public Vector3 normal;
-		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -64,7 +56,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts = new ContactPoint[0];
-		public Vector3 relativeVelocity;
 		public Collision(Collider other) { collider = other; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
@@ -84,36 +75,32 @@ namespace UnityEngine
 				foreach (Collider c in o.components.OfType<Collider>())
 				{
 					float d;
-					Vector3 normal;
-					if (!c.enabled || !Hit(c, ray, out d, out normal) || d > best) continue;
+					if (!c.enabled || !Hit(c, ray, out d) || d > best) continue;
 					best = d; found = true;
-					hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d), normal = normal };
+					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(d) };
 				}
 			}
 			return found;
 		}
 
-		static bool Hit(Collider c, Ray ray, out float distance, out Vector3 normal)
+		static bool Hit(Collider c, Ray ray, out float distance)
 		{
 			Transform t = c.transform;
 			Vector3 o = t.InverseTransformPoint(ray.origin) - c.center;
 			Vector3 d = t.InverseTransformPoint(ray.origin + ray.direction) - c.center - o;
 			float[] ro = { o.x, o.y, o.z }, rd = { d.x, d.y, d.z }, half = { c.size.x / 2, c.size.y / 2, c.size.z / 2 };
 			float tmin = 0, tmax = float.PositiveInfinity;
-			int axis = -1;
 			for (int i = 0; i < 3; i++)
 			{
-				if (Math.Abs(rd[i]) < 1e-9f) { if (Math.Abs(ro[i]) > half[i]) { distance = 0; normal = Vector3.zero; return false; } continue; }
+				if (Math.Abs(rd[i]) < 1e-9f) { if (Math.Abs(ro[i]) > half[i]) { distance = 0; return false; } continue; }
 				float t1 = (-half[i] - ro[i]) / rd[i], t2 = (half[i] - ro[i]) / rd[i];
 				if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-				if (t1 > tmin) { tmin = t1; axis = i; }
+				tmin = Math.Max(tmin, t1);
 				tmax = Math.Min(tmax, t2);
-				if (tmin > tmax) { distance = 0; normal = Vector3.zero; return false; }
+				if (tmin > tmax) { distance = 0; return false; }
 			}
 			Vector3 local = new Vector3(ro[0] + rd[0] * tmin, ro[1] + rd[1] * tmin, ro[2] + rd[2] * tmin) + c.center;
 			distance = Vector3.Distance(ray.origin, t.TransformPoint(local));
-			Vector3 n = axis == 0 ? new Vector3(-Math.Sign(rd[0]), 0, 0) : axis == 1 ? new Vector3(0, -Math.Sign(rd[1]), 0) : new Vector3(0, 0, -Math.Sign(rd[2]));
-			normal = (t.rotation * n).normalized;
 			return true;
 		}
 	}

@@ -16,15 +16,13 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad { get { return time - levelStart; } }
 	}
 
-	public enum KeyCode { None, Space, Escape, A, B, LeftArrow, RightArrow, UpArrow, DownArrow }
-	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Space, Escape, A, B, LeftArrow, RightArrow }
+	public enum DeviceOrientation { Unknown, Portrait, LandscapeLeft, LandscapeRight }
+	public enum ScreenOrientation { Unknown, Portrait, LandscapeLeft }
 
 	public struct Touch
 	{
 		public Vector2 position;
-		public TouchPhase phase;
 	}
 
 	public static class Input
@@ -128,7 +126,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Prefs[key] = value; }
 		public static void SetString(string key, string value) { Prefs[key] = value ?? ""; }
 		public static void DeleteAll() { prefs = new Dictionary<string, object>(); }
-		internal static void Unload() { prefs = null; }
 		public static void Save()
 		{
 			File.WriteAllLines(Engine.PrefsFile, Prefs.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t"
