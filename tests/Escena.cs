@@ -1,6 +1,7 @@
 // Test helper: every test starts from an empty scene and empty PlayerPrefs, one test at a time.
 using System;
 using System.IO;
+using System.Linq;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -22,8 +23,11 @@ public abstract class Escena : IDisposable
 
 	public void Dispose()
 	{
+		var errores = Engine.Logs.Where(l => l.StartsWith("Error")).ToList();
 		Engine.Reset();
 		File.Delete(Engine.PrefsFile);
+		// No script raised an error (the stand-in logs what Unity would print to its console).
+		Assert.Empty(errores);
 	}
 
 	static List<KeyValuePair<FieldInfo, object>> estaticos;

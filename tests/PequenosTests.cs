@@ -132,7 +132,6 @@ public class PequenosTests : Escena
 		var imagen = (Texture2D)espejo.Mat.mainTexture;
 		Assert.Equal(400, imagen.width);
 		Assert.Equal(300, imagen.height);
-		Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Error"));
 	}
 
 	static List<UIVertex> Malla(params float[] xy)
