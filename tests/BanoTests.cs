@@ -119,10 +119,7 @@ public class BanoTests : Escena
 	{
 		Carga("bathroom");
 		var casa = GameObject.Find("BotonCasa").GetComponent<btnRetornoHome>();
-		Rect r = casa.GetComponent<GUITexture>().GetScreenRect();
-		Engine.PressMouse(r.x + 5, r.y + 5);
-		Engine.Frame();
-		Engine.ReleaseMouse();
+		PulsaTextura("BotonCasa");
 		Assert.True(casa.Loading.activeSelf);
 		Assert.False(casa.Luz.activeSelf);
 		Engine.Run(0.7f);
@@ -141,12 +138,9 @@ public class BanoTests : Escena
 	{
 		Carga("bathroom");
 		var boton = GameObject.Find("BotonPieles").GetComponent<ocultabtn>();
-		Rect r = boton.GetComponent<GUITexture>().GetScreenRect();
 		for (int i = 0; i < 4; i++)
 		{
-			Engine.PressMouse(r.x + 5, r.y + 5);
-			Engine.Frame();
-			Engine.ReleaseMouse();
+			PulsaTextura("BotonPieles");
 			Assert.Same(boton.Pieles[i % 3], boton.rend.material.mainTexture);
 		}
 		Assert.Equal(new Vector3(2.58f, 0.18f, -1.36f), GameObject.Find("Pelota").transform.position);

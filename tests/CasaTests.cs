@@ -187,9 +187,7 @@ public class CasaTests : Escena
 	public void OldBathButtonLoadsTheBathroom()
 	{
 		Carga("encasa1");
-		Engine.PressMouse(30, 100);
-		Engine.Frame();
-		Engine.ReleaseMouse();
+		PulsaTextura("BotonBanyos");
 		Engine.Run(1);
 		Assert.Equal("bathroom", Application.loadedLevelName);
 	}
@@ -230,10 +228,7 @@ public class CasaTests : Escena
 	{
 		Carga("encasa1");
 		var boton = GameObject.Find("BotonDesbloq").GetComponent<botondesbloq>();
-		Rect r = boton.GetComponent<GUITexture>().GetScreenRect();
-		Engine.PressMouse(r.x + r.width / 2, r.y + r.height / 2);
-		Engine.Frame();
-		Engine.ReleaseMouse();
+		PulsaTextura("BotonDesbloq");
 		Assert.Contains("Purchase unlock all: not paid", Engine.Logs);
 		Assert.Same(boton.ImagenLock, boton.GetComponent<GUITexture>().texture);
 		PlayerPrefs.SetInt("Desbloq", 1);

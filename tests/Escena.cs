@@ -80,9 +80,22 @@ public abstract class Escena : IDisposable
 	protected static void Toca(Vector3 punto)
 	{
 		Vector2 p = Pantalla(punto);
-		Engine.PressMouse(p.x, p.y);
+		Pulsa(p.x, p.y);
+	}
+
+	/// <summary>A press on the screen point (pixels, y up) for one frame.</summary>
+	public static void Pulsa(float x, float y)
+	{
+		Engine.PressMouse(x, y);
 		Engine.Frame();
 		Engine.ReleaseMouse();
+	}
+
+	/// <summary>A press on the middle of the object's GUITexture, for one frame.</summary>
+	protected static void PulsaTextura(string objeto)
+	{
+		Rect r = GameObject.Find(objeto).GetComponent<GUITexture>().GetScreenRect();
+		Pulsa(r.x + r.width / 2, r.y + r.height / 2);
 	}
 
 	/// <summary>The screen point (pixels, y up) where the main camera sees the world point.</summary>

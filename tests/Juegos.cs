@@ -36,9 +36,7 @@ public static class Juegos
 		var textos = Engine.GuiTexts;
 		int desde = despues == null ? 0 : textos.FindIndex(t => t.Key == despues);
 		Rect r = textos.Skip(desde).First(t => t.Key == texto).Value;
-		Engine.PressMouse(r.x + r.width / 2, Screen.height - (r.y + r.height / 2));
-		Engine.Frame();
-		Engine.ReleaseMouse();
+		Escena.Pulsa(r.x + r.width / 2, Screen.height - (r.y + r.height / 2));
 	}
 
 	/// <summary>Balls Out ("minigolf").</summary>

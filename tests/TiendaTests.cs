@@ -25,9 +25,6 @@ public class TiendaTests : Escena
 		Rect icono = Engine.GuiTexts.First(t => t.Key == "Food").Value;
 		float x = icono.x - 40, y = Screen.height - icono.y;
 		Engine.PressMouse(x, y);
-		Engine.Frame();
-		Engine.ReleaseMouse();
-		Engine.PressMouse(x, y);
 		for (int i = 1; i <= 10; i++) { Engine.MoveMouse(x, y + pixeles * i / 10); Engine.Frame(); }
 		Engine.ReleaseMouse();
 		Engine.Frame();
