@@ -58,7 +58,8 @@ namespace UnityEngine
 			foreach (GameObject o in objects.ToArray()) Engine.Kill(o);
 			objects.Clear(); coroutines.Clear(); destroys.Clear(); levelToLoad = null;
 			Scenes.Clear(); AnimatorStates.Clear(); GuiTexts.Clear(); Logs.Clear(); Touches.Clear(); WebCams.Clear();
-			keys.Clear(); keysDown.Clear(); keysUp.Clear(); mouseHeld = mouseDown = mouseUp = false; mouse = Vector3.zero;
+			keys.Clear(); keysDown.Clear(); keysUp.Clear(); mouseHeld = mouseDown = mouseUp = false; mouse = Acceleration = Vector3.zero;
+			Orientation = DeviceOrientation.Portrait;
 			Time.time = Time.levelStart = 0;
 			Application.loadedLevelName = "";
 			PlayerPrefs.DeleteAll();
@@ -77,7 +78,11 @@ namespace UnityEngine
 			if (mouseDown) MouseDownTarget();
 			Call("Update");
 			foreach (Coroutine c in coroutines.ToArray()) if (coroutines.Contains(c) && (c.waiting == null || c.waiting())) Step(c);
-			foreach (MonoBehaviour b in Live()) if (b.started && b.GetComponent<Camera>() != null && b.GetComponent<Camera>().enabled) Invoke(b, "OnPostRender", null);
+			foreach (MonoBehaviour b in Live())
+			{
+				Camera cam = b.GetComponent<Camera>();
+				if (b.started && cam != null && cam.enabled) Invoke(b, "OnPostRender", null);
+			}
 			GuiTexts.Clear();
 			Event.current = new Event { type = EventType.Repaint };
 			Call("OnGUI");
