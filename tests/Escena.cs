@@ -17,6 +17,8 @@ public abstract class Escena : IDisposable
 		NuevoPrograma();
 		Engine.PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 		Engine.Reset();
+		// The game's addresses lead to this machine: to the server stand-in where a test starts one, else to a closed port.
+		System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:1");
 		UnityEngine.Random.InitState(1);
 		Engine.ScreenWidth = 480; Engine.ScreenHeight = 800; Engine.ScreenDpi = 160;
 	}

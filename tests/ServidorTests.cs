@@ -8,7 +8,6 @@ using Xunit;
 public class ServidorTests : Escena, IDisposable
 {
 	readonly Servidor servidor = new Servidor(0);
-	readonly IWebProxy antes = HttpClient.DefaultProxy;
 
 	public ServidorTests()
 	{
@@ -17,7 +16,6 @@ public class ServidorTests : Escena, IDisposable
 
 	void IDisposable.Dispose()
 	{
-		HttpClient.DefaultProxy = antes;
 		servidor.Para();
 		Dispose();
 	}
