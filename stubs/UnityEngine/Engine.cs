@@ -55,8 +55,7 @@ namespace UnityEngine
 		/// <summary>An empty scene, time at 0, no input, no logs and empty PlayerPrefs in memory.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject o in objects.ToArray()) Engine.Kill(o);
-			objects.Clear(); coroutines.Clear(); destroys.Clear(); levelToLoad = null;
+			Vacia();
 			Scenes.Clear(); AnimatorStates.Clear(); GuiTexts.Clear(); Logs.Clear(); Touches.Clear(); WebCams.Clear();
 			keys.Clear(); keysDown.Clear(); keysUp.Clear(); mouseHeld = mouseDown = mouseUp = false; mouse = Acceleration = Vector3.zero;
 			Orientation = DeviceOrientation.Portrait;
@@ -95,8 +94,7 @@ namespace UnityEngine
 		/// <summary>Replaces the scene with the one Scenes builds; as in a scene load, Awake and OnEnable run once it is all built.</summary>
 		public static void Load(string level)
 		{
-			foreach (GameObject o in objects.ToArray()) Kill(o);
-			objects.Clear(); coroutines.Clear(); destroys.Clear(); levelToLoad = null;
+			Vacia();
 			Application.loadedLevelName = level;
 			Time.levelStart = Time.time;
 			Action build;
@@ -106,9 +104,21 @@ namespace UnityEngine
 			foreach (GameObject o in objects.ToArray()) Refresh(o);
 		}
 
+		/// <summary>Destroys every object, with its coroutines, pending destroys and a pending level load.</summary>
+		static void Vacia()
+		{
+			foreach (GameObject o in objects.ToArray()) Kill(o);
+			objects.Clear(); coroutines.Clear(); destroys.Clear(); levelToLoad = null;
+		}
+
 		static void Call(string method)
 		{
-			foreach (MonoBehaviour b in Live()) if (b.started && b.enabledNow && !b.destroyed) { GUI.BeginFrame(); Invoke(b, method, null); }
+			foreach (MonoBehaviour b in Live())
+				if (b.started && b.enabledNow && !b.destroyed)
+				{
+					if (method == "OnGUI") GUI.BeginFrame();
+					Invoke(b, method, null);
+				}
 		}
 
 		static List<MonoBehaviour> Live()
@@ -188,11 +198,17 @@ namespace UnityEngine
 			try { result = m.Invoke(c, args); }
 			catch (TargetInvocationException e)
 			{
-				Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + c.GetType().Name + "." + method + "\n" + e.InnerException.StackTrace);
+				LogError(e.InnerException, " in " + c.GetType().Name + "." + method);
 				return true;
 			}
 			if (result is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)result);
 			return true;
+		}
+
+		/// <summary>A script's exception goes to the console, as Unity prints it, and the frame goes on.</summary>
+		static void LogError(Exception e, string where)
+		{
+			Debug.LogError(e.GetType().Name + ": " + e.Message + where + "\n" + e.StackTrace);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -212,7 +228,7 @@ namespace UnityEngine
 				IEnumerator e = c.stack.Peek();
 				bool more;
 				try { more = e.MoveNext(); }
-				catch (Exception ex) { Debug.LogError(ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace); more = false; c.stack.Clear(); }
+				catch (Exception ex) { LogError(ex, ""); more = false; c.stack.Clear(); }
 				if (!more) { if (c.stack.Count > 0) c.stack.Pop(); continue; }
 				object y = e.Current;
 				if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }
@@ -225,7 +241,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Copies an object with its components and children; references inside the copy point into the copy.</summary>
-		internal static Object Clone(Object original, Transform parent)
+		internal static Object Clone(Object original)
 		{
 			GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();

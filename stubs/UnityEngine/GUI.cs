@@ -65,8 +65,8 @@ namespace UnityEngine
 		}
 		public static void BeginGroup(Rect position)
 		{
-			Rect r = Clip(ToScreen(position));
-			areas.Push(new KeyValuePair<Vector2, Rect>(new Vector2(ToScreen(position).x, ToScreen(position).y), r));
+			Rect s = ToScreen(position);
+			areas.Push(new KeyValuePair<Vector2, Rect>(new Vector2(s.x, s.y), Clip(s)));
 		}
 		public static void EndGroup() { if (areas.Count > 0) areas.Pop(); }
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)

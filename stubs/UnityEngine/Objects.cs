@@ -28,10 +28,10 @@ namespace UnityEngine
 		/// <summary>Destroys at the end of the frame, or once the delay has passed.</summary>
 		public static void Destroy(Object obj, float t) { if (obj) Engine.destroys.Add(new KeyValuePair<float, Object>(Time.time + t, obj)); }
 
-		public static Object Instantiate(Object original) { return Engine.Clone(original, null); }
+		public static Object Instantiate(Object original) { return Engine.Clone(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Engine.Clone(original, null);
+			Object copy = Engine.Clone(original);
 			Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
 			if (t != null) { t.position = position; t.rotation = rotation; }
 			return copy;
