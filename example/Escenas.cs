@@ -19,6 +19,15 @@ public static class Escenas
 		return o;
 	}
 
+	/// <summary>The main camera (tagged MainCamera) at the point, turned by the Euler angles.</summary>
+	public static Camera Camara(string nombre, float x, float y, float z, float girox = 0, float giroy = 0)
+	{
+		GameObject o = Objeto(nombre, x, y, z);
+		o.tag = "MainCamera";
+		o.transform.rotation = Quaternion.Euler(girox, giroy, 0);
+		return o.AddComponent<Camera>();
+	}
+
 	/// <summary>A box collider of the given size at the object's centre.</summary>
 	public static GameObject Caja(GameObject o, float ancho, float alto, float fondo)
 	{
@@ -70,11 +79,9 @@ public static class Escenas
 		GameObject canvas = Objeto("Interface");
 
 		// The living room: the floor, its walls and furniture, the kitchen and the toys of each room.
-		GameObject camara = Objeto("Main Camera", 2.9f, 0.19f, -3f);
-		camara.tag = "MainCamera";
-		camara.transform.rotation = Quaternion.Euler(3, 325, 0);
-		camara.AddComponent<Camera>().fieldOfView = 50;
-		camara.AddComponent<LineRenderer>().enabled = false;
+		Camera camara = Camara("Main Camera", 2.9f, 0.19f, -3f, 3, 325);
+		camara.fieldOfView = 50;
+		camara.gameObject.AddComponent<LineRenderer>().enabled = false;
 		Caja(Objeto("Suelo", 1.45f, -0.05f, -0.7f), 4, 0.1f, 4.2f);
 		Caja(Objeto("Suelo", -6.5f, -0.05f, -0.7f), 6, 0.1f, 4.2f);
 		Caja(Objeto("Suelo", 10.5f, -0.05f, -0.7f), 4, 0.1f, 4.2f);

@@ -32,7 +32,12 @@ public static class Program
 		play.Nombre.text = args[0];
 		play.Biseles[gato].SetActive(true);
 		play.Juega();
-		if (!CorreHasta("encasa1", 10)) { Console.Error.WriteLine("the menu did not load encasa1"); return 1; }
+		if (!CorreHasta("encasa1", 10))
+		{
+			GameObject aviso = GameObject.Find("InfoMsg");
+			Console.Error.WriteLine("the menu did not load encasa1" + (aviso ? ": " + aviso.GetComponent<Text>().text : ""));
+			return 1;
+		}
 		CorreHasta("", 3);
 		Console.WriteLine("Scene: " + Application.loadedLevelName);
 		var ui = GameObject.Find("Interface").GetComponent<interfaceGato>();

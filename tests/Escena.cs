@@ -108,11 +108,4 @@ public abstract class Escena : IDisposable
 		float tan = (float)Math.Tan(cam.fieldOfView * Mathf.Deg2Rad / 2);
 		return new Vector2((local.x / (local.z * tan * Screen.width / Screen.height) + 1) / 2 * Screen.width, (local.y / (local.z * tan) + 1) / 2 * Screen.height);
 	}
-
-	/// <summary>A main camera at the origin looking along z.</summary>
-	protected static Camera Camara()
-	{
-		var o = new GameObject("Main Camera") { tag = "MainCamera" };
-		return o.AddComponent<Camera>();
-	}
 }

@@ -42,11 +42,8 @@ public static class Juegos
 	/// <summary>Balls Out ("minigolf").</summary>
 	public static GatoMinigolf Minigolf()
 	{
-		GameObject camara = Escenas.Objeto("Camara", 2, 1.5f, -3);
-		camara.tag = "MainCamera";
-		camara.transform.rotation = Quaternion.Euler(25, 0, 0);
-		var cam = camara.AddComponent<Camera>();
-		camara.AddComponent<AudioSource>();
+		Camera cam = Escenas.Camara("Camara", 2, 1.5f, -3, 25);
+		cam.gameObject.AddComponent<AudioSource>();
 		Escenas.Objeto("Luz").AddComponent<Light>();
 		Escenas.Caja(Escenas.Objeto("Suelo", 2.5f, -0.05f, 2.5f), 6, 0.1f, 6);
 		GameObject pelota = Escenas.Caja(Escenas.Objeto("Pelota01", 2.5f, 0.1f, 2.5f), 0.2f, 0.2f, 0.2f);
@@ -83,9 +80,7 @@ public static class Juegos
 	/// <summary>The bathroom ("bathroom"): the faucet, the water, the kitten, the sponge and towel buttons.</summary>
 	public static void Bano()
 	{
-		GameObject camara = Escenas.Objeto("Main Camera", 0, 0.5f, -1.5f);
-		camara.tag = "MainCamera";
-		camara.AddComponent<Camera>();
+		Escenas.Camara("Main Camera", 0, 0.5f, -1.5f);
 		Escenas.Objeto("NivelAgua", 0, 0.001f, 0);
 		Escenas.Objeto("Pelota", 1, 0.2f, 0);
 		GameObject gatito = Escenas.Caja(Escenas.Objeto("gatito", 0, 0.2f, 0), 0.3f, 0.3f, 0.3f);
@@ -138,9 +133,7 @@ public static class Juegos
 		Engine.AnimatorStates.Clear();
 		foreach (string[] e in new[] { new[] { "Corresalta", "BaseLayer.A_corresalta" }, new[] { "Trota", "BaseLayer.A_run" }, new[] { "Patras", "BaseLayer.Andareves" }, new[] { "Anda", "BaseLayer.A_walk" } })
 			Engine.AnimatorStates.Add(new System.Collections.Generic.KeyValuePair<string, string>(e[0], e[1]));
-		GameObject camara = Escenas.Objeto("Main Camera", 0, 0.6f, -1);
-		camara.tag = "MainCamera";
-		camara.AddComponent<Camera>();
+		Escenas.Camara("Main Camera", 0, 0.6f, -1);
 		Escenas.Objeto("Musica").AddComponent<AudioSource>();
 		Escenas.Objeto("Luz").AddComponent<Light>();
 		Escenas.Objeto("Microfono").AddComponent<MicControl>();
@@ -156,11 +149,7 @@ public static class Juegos
 	/// <summary>Memory pairs ("juegoparejas"): twenty cards on a 4 by 5 board seen from above.</summary>
 	public static void Parejas()
 	{
-		GameObject camara = Escenas.Objeto("Main Camera", 0, 10, 0);
-		camara.tag = "MainCamera";
-		camara.transform.rotation = Quaternion.Euler(90, 0, 0);
-		camara.AddComponent<Camera>();
-		camara.AddComponent<AudioSource>();
+		Escenas.Camara("Main Camera", 0, 10, 0, 90).gameObject.AddComponent<AudioSource>();
 		Escenas.Caja(Escenas.Objeto("Fondo", 0, -0.5f, 0), 12, 0.1f, 12);
 		for (int i = 0; i < 20; i++)
 		{
@@ -277,9 +266,7 @@ public static class Juegos
 	/// <summary>The aquarium ("acuario"): the front glass, a fish and the sponge, seen from z -5.</summary>
 	public static void Acuario()
 	{
-		GameObject camara = Escenas.Objeto("Main Camera", 0, 0, -5);
-		camara.tag = "MainCamera";
-		camara.AddComponent<Camera>();
+		Escenas.Camara("Main Camera", 0, 0, -5);
 		Escenas.Objeto("interface").AddComponent<InterfacePrin>();
 		GameObject tapa = Escenas.Caja(Escenas.Objeto("TapaFrontal", 0, 0, 0), 6, 6, 0.1f);
 		tapa.AddComponent<Renderer>().material.color = new Color(1, 1, 1, 0.5f);

@@ -209,7 +209,7 @@ public class MinigolfTests : Escena
 	[Fact]
 	public void WaitingBallFallsOnceTheCameraReachesSevenAndComesBackWhenItStrays()
 	{
-		Camara();
+		Escenas.Camara("Main Camera", 0, 0, 0);
 		var bola = new GameObject("Bola");
 		bola.AddComponent<Rigidbody>();
 		bola.AddComponent<bolaputeante>();

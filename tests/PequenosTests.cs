@@ -125,7 +125,7 @@ public class PequenosTests : Escena
 	[Fact]
 	public void MirrorReadsTheScreenIntoItsMaterialAfterEachRender()
 	{
-		var camara = Camara();
+		var camara = Escenas.Camara("Main Camera", 0, 0, 0);
 		var espejo = camara.gameObject.AddComponent<espejo>();
 		espejo.Mat = new Material();
 		Engine.Run(0.5f);
