@@ -228,6 +228,9 @@ public class CasaTests : Escena
 	{
 		Carga("encasa1");
 		var boton = GameObject.Find("BotonDesbloq").GetComponent<botondesbloq>();
+		Rect inset = boton.GetComponent<GUITexture>().pixelInset;
+		Assert.Equal(96, inset.width);
+		Assert.Equal(96, inset.height);
 		PulsaTextura("BotonDesbloq");
 		Assert.Contains("Purchase unlock all: not paid", Engine.Logs);
 		Assert.Same(boton.ImagenLock, boton.GetComponent<GUITexture>().texture);

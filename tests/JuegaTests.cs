@@ -39,6 +39,17 @@ public class JuegaTests : Escena
 	}
 
 	[Fact]
+	public void AWeakKittenDoesNotGoAfterTheBall()
+	{
+		PlayerPrefs.SetInt("contahambre", 900);
+		Carga("encasa1");
+		Toca(new Vector3(1.2f, 0.05f, 0.2f));
+		Assert.Equal(1, GatoEnCasa.Nivel.contajuego);
+		Assert.False(Anim().GetBool("Trota"));
+		Assert.False(Anim().GetBool("Anda"));
+	}
+
+	[Fact]
 	public void MoreThanNinetyPlaysGiveALevel()
 	{
 		Carga("encasa1");

@@ -27,20 +27,29 @@ public class ServidorTests : Escena, IDisposable
 		Assert.True(condicion());
 	}
 
+	/// <summary>The player's fields that the server holds, once the game's save has reached it, else FAIL.</summary>
+	static string Guardado()
+	{
+		string guardado = "FAIL";
+		using (var web = new HttpClient())
+			for (int i = 0; i < 100 && guardado == "FAIL"; i++, System.Threading.Thread.Sleep(20))
+				guardado = web.GetStringAsync("http://api.example/apis/gatitoz.php?accion=leejugador&cliente=" + SystemInfo.deviceUniqueIdentifier).Result;
+		return guardado;
+	}
+
 	[Fact]
 	public void SavedKittenComesBackFromTheCloudAfterARestart()
 	{
 		PlayerPrefs.SetInt("nivel", 7);
 		PlayerPrefs.SetInt("puntos", 900);
+		PlayerPrefs.SetInt("contahambre", 600);
 		Carga("encasa1");
 		Engine.PressKey(KeyCode.Escape);
 		Espera(() => Application.loadedLevelName == "menuini");
 		Assert.Equal(0, PlayerPrefs.GetInt("datosnubeleidos"));
-		string guardado = "FAIL";
-		using (var web = new HttpClient())
-			for (int i = 0; i < 100 && guardado == "FAIL"; i++, System.Threading.Thread.Sleep(20))
-				guardado = web.GetStringAsync("http://api.example/apis/gatitoz.php?accion=leejugador&cliente=" + SystemInfo.deviceUniqueIdentifier).Result;
+		string guardado = Guardado();
 		Assert.Contains("\"nivel\":\"7\"", guardado);
+		Assert.Contains("\"gordo\":\"2\"", guardado);
 
 		Engine.Reset();
 		PlayerPrefs.SetInt("datosnubeleidos", 0);
@@ -50,6 +59,22 @@ public class ServidorTests : Escena, IDisposable
 		Assert.Equal(900, PlayerPrefs.GetInt("puntos"));
 		Assert.Equal(7, GatoEnCasa.Nivel.nivel);
 		Assert.Equal(900, GatoEnCasa.Nivel.puntos);
+	}
+
+	[Fact]
+	public void AnUnpaidPurchaseLeavesTheAdsOnAndReportsNothing()
+	{
+		Carga("encasa1");
+		GameObject.Find("Interface").GetComponent<interfaceGato>().BtnTiendaNoAds();
+		Engine.Run(0.5f);
+		Assert.Equal(1, interfaceGato.MuestraPubli);
+		Assert.DoesNotContain("Ads: all hidden", Engine.Logs);
+		// The save on leaving reaches the server after any report sent before it.
+		Engine.PressKey(KeyCode.Escape);
+		Espera(() => Application.loadedLevelName == "menuini");
+		Assert.NotEqual("FAIL", Guardado());
+		Assert.Equal(1, PlayerPrefs.GetInt("MuestraPubli"));
+		Assert.Empty(servidor.Compras);
 	}
 
 	[Fact]

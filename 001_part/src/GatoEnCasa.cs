@@ -932,10 +932,10 @@ public class GatoEnCasa : MonoBehaviour{
 							LimpiaPosturas();
 							if (Nivel.contahambre<600)
 								animator.SetBool("Trota", true);
-							else if (Nivel.contahambre>600)
-								animator.SetBool("Anda", true);
 							else if (Nivel.contahambre>800)
 								LimpiaPosturas();
+							else if (Nivel.contahambre>600)
+								animator.SetBool("Anda", true);
 							return;
 						}
 						Debug.Log("Hit tag: "+hitInfo.transform.tag);
@@ -952,10 +952,10 @@ public class GatoEnCasa : MonoBehaviour{
 							LimpiaPosturas();
 							if (Nivel.contahambre<600)
 								animator.SetBool("Trota", true);
-							else if (Nivel.contahambre>600)
-								animator.SetBool("Anda", true);
 							else if (Nivel.contahambre>800)
 								LimpiaPosturas();
+							else if (Nivel.contahambre>600)
+								animator.SetBool("Anda", true);
 							return;
 						}
 						
@@ -1305,7 +1305,7 @@ public class GatoEnCasa : MonoBehaviour{
 			+"&collar="+PlayerPrefs.GetInt("collar")
 			+"&rascador="+PlayerPrefs.GetInt("rascador");
 		URL+="&comida="+PlayerPrefs.GetInt("comida")
-			+"&gordo="+PlayerPrefs.GetInt("gordo")
+			+"&gordo="+Nivel.gordo
 			+"&version=home003"
 			+"&idioma="+Application.systemLanguage;
 		URL+="&muestrapubli="+PlayerPrefs.GetInt("MuestraPubli")
@@ -1538,7 +1538,7 @@ public class GatoEnCasa : MonoBehaviour{
 				PlayerPrefs.SetInt("Habita",1);
 				interfaceGato.Comprado=false;
 			}
-			if (PlayerPrefs.GetInt("MuestraPubli")==0 && MuestraPubli==1){
+			if (PlayerPrefs.GetInt("MuestraPubli",1)==0 && MuestraPubli==1){
 				MuestraPubli=0;
 				interfaceGato.MuestraPubli=MuestraPubli;
 				GameObject.Find("publicidadadmob").GetComponent("GoogleMobileAdsDemoScript").SendMessage("OcultaTodos");

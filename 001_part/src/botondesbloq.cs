@@ -27,14 +27,14 @@ using UnityEngine;
 		
 		if (dpic<144) scrfactor=1;
 		// Example: an 800-high, 480-wide screen gives alto 640 and ancho about 1.61; 320 times
-		// 1.61 exceeds 480, so ancho becomes 480/320, which is integer division and yields 1.
+		// 1.61 exceeds 480, so ancho becomes 480/320, which is 1.5.
 		float alto=Screen.height*0.8f;
 		float ancho=alto/398;
 		if ((320*ancho)>Screen.width) 
-			ancho=Screen.width/320;
+			ancho=Screen.width/320f;
 		scrfactor=ancho;
-		// Left edge sits 70 times scrfactor left of screen centre, e.g. 170 on a 480-wide screen
-		// at factor 1.
+		// Left edge sits 70 times scrfactor left of screen centre, e.g. 135 on a 480-wide screen
+		// at factor 1.5.
 		float posizq=(Screen.width/2)-(scrfactor*70);
 		
 		Rect inset=this.GetComponent<GUITexture>().pixelInset;
