@@ -36,6 +36,7 @@ public class AcuarioTests : Escena
 		antes = Pez().position;
 		Engine.Run(1);
 		Assert.Equal(0.1875f, Vector3.Distance(antes, Pez().position), 2);
+		Assert.All(Pez().GetComponent<Animation>().Cast<AnimationState>(), s => Assert.Equal(0.75f, s.speed));
 		Assert.True(Vector3.Dot(Pez().forward, (llamada - Pez().position).normalized) > 0.99f);
 	}
 
@@ -120,6 +121,7 @@ public class AcuarioTests : Escena
 		PlayerPrefs.SetInt("puntos", 10);
 		var arana = Arana();
 		Vector3 escala = arana.transform.localScale;
+		Engine.Run(9.8f);
 		arana.Chafada();
 		arana.Chafada();
 		Assert.Equal(12, PlayerPrefs.GetInt("puntos"));

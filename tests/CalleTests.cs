@@ -14,7 +14,6 @@ public class CalleTests : Escena
 		PlayerPrefs.SetInt("TipoGato", 1);
 		PlayerPrefs.SetInt("piel", 4);
 		PlayerPrefs.SetString("nombre", "Tom");
-		PlayerPrefs.SetInt("musica", 1);
 		Carga("enlacalle");
 		var gato = GameObject.Find("Gatito").GetComponent<Gatito>();
 		Assert.Same(gato.Pieles[4], gato.rend.material.mainTexture);

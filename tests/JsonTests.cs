@@ -20,6 +20,14 @@ public class JsonTests : Escena
 	}
 
 	[Fact]
+	public void GetByKeyGivesTheMemberOrUndefined()
+	{
+		var obj = json.fromString("{\"name\": \"Tom\"}");
+		Assert.Equal("Tom", obj._get("name").string_value);
+		Assert.Equal(jsonType._undefined, obj._get("age").type);
+	}
+
+	[Fact]
 	public void StringifyRoundTripsEscapedText()
 	{
 		var obj = json._object();

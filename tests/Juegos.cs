@@ -146,7 +146,7 @@ public static class Juegos
 		juego.Loading.SetActive(false);
 	}
 
-	/// <summary>Memory pairs ("juegoparejas"): twenty cards on a 4 by 5 board seen from above.</summary>
+	/// <summary>Memory pairs ("juegoparejas"): twenty cards on a 4 by 5 board seen from above, each with its face, Plane.</summary>
 	public static void Parejas()
 	{
 		Escenas.Camara("Main Camera", 0, 10, 0, 90).gameObject.AddComponent<AudioSource>();
@@ -155,7 +155,8 @@ public static class Juegos
 		{
 			GameObject carta = Escenas.Caja(Escenas.Objeto("Ficha" + (i + 1), -3 + 2 * (i % 4), 0, -4 + 2 * (i / 4)), 1.5f, 0.1f, 1.5f);
 			carta.AddComponent<ficha>();
-			Escenas.Objeto("Plane", carta.transform.position.x, 0.05f, carta.transform.position.z, carta.transform).AddComponent<Renderer>();
+			// The face's thin box lies over the card only while the card shows its face.
+			Escenas.Caja(Escenas.Objeto("Plane", carta.transform.position.x, 0.06f, carta.transform.position.z, carta.transform), 1.5f, 0.02f, 1.5f).AddComponent<Renderer>();
 		}
 		Escenas.Objeto("GooglePlay").AddComponent<MainGui>();
 		GameObject manager = Escenas.Objeto("GameManager");

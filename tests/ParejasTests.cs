@@ -70,6 +70,23 @@ public class ParejasTests : Escena
 	}
 
 	[Fact]
+	public void ATapOnATurnedCardDoesNothing()
+	{
+		Carga("juegoparejas");
+		TocaCarta(1);
+		TocaCarta(Pareja(1));
+		Engine.Run(2);
+		TocaCarta(1);
+		int a = Otra(1);
+		TocaCarta(a);
+		Engine.Run(2);
+		TocaCarta(a);
+		Assert.True(Girada(a));
+		TocaCarta(Pareja(a));
+		Assert.Equal("2 - 20", Marcador());
+	}
+
+	[Fact]
 	public void ATapOnTheBackgroundDoesNothing()
 	{
 		Carga("juegoparejas");
@@ -82,7 +99,6 @@ public class ParejasTests : Escena
 	[Fact]
 	public void TheTenthPairFinishesTheBoard()
 	{
-		PlayerPrefs.SetInt("Nivel", 4);
 		PlayerPrefs.SetInt("puntos", 1000);
 		Carga("juegoparejas");
 		Engine.Run(29);
@@ -93,7 +109,7 @@ public class ParejasTests : Escena
 			TocaCarta(n);
 			TocaCarta(Pareja(n));
 		}
-		Assert.Equal(5, PlayerPrefs.GetInt("Nivel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("Nivel"));
 		Assert.Equal(1000 + 100 + 150, PlayerPrefs.GetInt("puntos"));
 		Assert.Contains("Leaderboard: memory score 250 would be posted", Engine.Logs);
 		Engine.Run(2);

@@ -384,7 +384,7 @@ public partial class json
 	public virtual json _get(string key)
 	{
 		int index = indexOf(key);
-		return ((index >= 0) ? _get(index) : _undefined());
+		return ((index >= 0) ? values[index] : _undefined());
 	}
 
 

@@ -60,7 +60,10 @@ public class ai_pez : MonoBehaviour {
 			}
 		}else{
 			transform.rotation = Quaternion.LookRotation(newDir);
-			vel = vel_ini*1.5f;
+			if(vel != vel_ini*1.5f){
+				vel = vel_ini*1.5f;
+				AjustaVel(vel);
+			}
 		}
 	}
 	

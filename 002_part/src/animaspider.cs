@@ -71,7 +71,7 @@ public class animaspider : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(((transform.position.x<-20.5f)  && !Muerta)|| (Time.time-TiempoVida>10)){
+		if(((transform.position.x<-20.5f) || (Time.time-TiempoVida>10)) && !Muerta){
 			GameObject.Find("GameManager").GetComponent("manager").SendMessage("SpiderMuerto",-1);
 			Destroy(gameObject);
 			Muerta =true;

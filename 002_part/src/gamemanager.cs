@@ -321,13 +321,10 @@ public class gamemanager : MonoBehaviour {
 				return;
 			}
 		
-			// A hit on a child named Plane flips nothing. It sets Cuenta to 1, and if a mismatch
-			// is still showing, it turns that pair back early at a cost of one point, floored at
-			// zero.
+			// A hit on a child named Plane flips nothing. If a mismatch is still showing, it
+			// turns that pair back early at a cost of one point, floored at zero.
 			if(hitInfo.transform.gameObject.name=="Plane")
 			{
-				Cuenta=1;
-				
 				if(Fallo)
 				{
 					Ficha1.SendMessage("Gira");
@@ -410,8 +407,8 @@ public class gamemanager : MonoBehaviour {
 						LimpiaPosturas();
 						GetComponent<AudioSource>().PlayOneShot(SGanada);
 						// The saved level is read back and incremented here; a missing key reads
-						// as 0.
-						int niv=PlayerPrefs.GetInt("Nivel");
+						// as 1, as Start shows it.
+						int niv=PlayerPrefs.GetInt("Nivel",1);
 						niv++;
 						PlayerPrefs.SetInt("Nivel", niv);
 					

@@ -33,8 +33,8 @@ public class interfacejog : MonoBehaviour {
 		if(CartelIni)
 			CartelIni.SetActive(true);
 
-		// A missing musica key reads as 0, so the music starts muted unless the stored value is 1.
-		Music=PlayerPrefs.GetInt("musica");
+		// A missing musica key reads as 1, so the music starts on unless the stored value is 0.
+		Music=PlayerPrefs.GetInt("musica",1);
 		if(Music==1)
 			GameObject.Find("Musica").GetComponent<AudioSource>().mute=false;
 		else
