@@ -69,7 +69,7 @@ public class ServidorTests : Escena, IDisposable
 		Engine.Run(0.5f);
 		Assert.Equal(1, interfaceGato.MuestraPubli);
 		Assert.DoesNotContain("Ads: all hidden", Engine.Logs);
-		// The save on leaving reaches the server after any report sent before it.
+		// The save on leaving is sent well after a report would have been: once the save is there, such a report would be too.
 		Engine.PressKey(KeyCode.Escape);
 		Espera(() => Application.loadedLevelName == "menuini");
 		Assert.NotEqual("FAIL", Guardado());
