@@ -13,9 +13,10 @@ namespace UnityEngine
 		/// <summary>Each request takes the proxy in force when it starts (HttpClient.DefaultProxy, from http_proxy).</summary>
 		public WWW(string url)
 		{
+			System.Net.IWebProxy proxy = HttpClient.DefaultProxy;
 			request = System.Threading.Tasks.Task.Run(async () =>
 			{
-				using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+				using var client = new HttpClient(new HttpClientHandler { Proxy = proxy }) { Timeout = TimeSpan.FromSeconds(10) };
 				HttpResponseMessage r = await client.GetAsync(url);
 				string body = await r.Content.ReadAsStringAsync();
 				if (!r.IsSuccessStatusCode) throw new HttpRequestException((int)r.StatusCode + " " + r.ReasonPhrase);
