@@ -50,6 +50,11 @@ public class CalleTests : Escena
 		Engine.Run(2);
 		Toca("motocross");
 		Assert.True(GameObject.Find("motocross"));
+		GameObject casco = gato.Casco;
+		gato.Casco = null;
+		Toca("motocross");
+		Assert.True(GameObject.Find("motocross"));
+		gato.Casco = casco;
 		Toca("collar");
 		Toca("cascomoto");
 		Assert.True(gato.Complementos[0].activeSelf && gato.Casco.activeSelf);
@@ -110,6 +115,7 @@ public class CalleTests : Escena
 		barril.SendMessage("OnCollisionEnter", new Collision(barril.GetComponent<Collider>()));
 		Assert.Empty(barril.GetComponent<AudioSource>().played);
 		barril.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("Horse").GetComponent<Collider>()));
+		barril.SendMessage("OnCollisionEnter", new Collision(Jugador()));
 		barril.SendMessage("OnCollisionEnter", new Collision(Jugador()));
 		Assert.Equal(new[] { bum.golpe, bum.SExplo }, barril.GetComponent<AudioSource>().played);
 		GameObject efecto = GameObject.Find("Explosion(Clone)");

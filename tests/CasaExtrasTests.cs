@@ -96,7 +96,11 @@ public class CasaExtrasTests : Escena
 	public void TvRisesShowsTheCameraAndGoesDownAgain()
 	{
 		Engine.WebCams.Add("Front");
-		Carga("encasa1");
+		Engine.WebCams.Add("Back");
+		Escenas.Registra();
+		Engine.Load("encasa1");
+		GameObject.Find("Fondo").transform.localRotation = Quaternion.Euler(90, 0, 0);
+		Engine.Frame();
 		var tv = GameObject.Find("TV").GetComponent<tvsalon>();
 		tv.BotonPulsado();
 		Engine.Run(4);
@@ -107,6 +111,10 @@ public class CasaExtrasTests : Escena
 		Gato().Particulas.enableEmission = false;
 		tv.ConmutaCamara();
 		Assert.True(tv.Fondo.transform.localScale.x < 0);
+		Assert.Equal("Back", imagen.deviceName);
+		tv.ConmutaCamara();
+		Assert.Equal("Front", imagen.deviceName);
+		Assert.True(Quaternion.Euler(90, 0, 0) == tv.Fondo.transform.rotation);
 		tv.Rota();
 		Assert.True(tv.Fondo.GetComponent<Renderer>().material.matrices.ContainsKey("_TextureRotation"));
 		tv.BotonPulsado();

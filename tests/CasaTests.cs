@@ -128,6 +128,9 @@ public class CasaTests : Escena
 		Assert.True(ui.Microf.isOn && interfaceGato.Microfono);
 		Assert.True(ui.KitNavidad.activeSelf);
 		Assert.True(ui.KitNavidad.GetComponent<AudioSource>().mute);
+		ui.KitNavidadBtn.isOn = false;
+		ui.Navidad();
+		Assert.True(GameObject.Find("lampara-pie").GetComponent<AudioSource>().mute);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,10 @@ public class JsonTests : Escena
 		string texto = obj.stringify();
 		Assert.Equal("{\"t\\\"ab\":\"a\\\\b\\t\\u0001/\",\"n\":17}", texto);
 		Assert.Equal(texto, json.fromString(texto).stringify());
+		CultureInfo antes = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+		try { Assert.Equal("[1.5,2]", json.fromString("[1.5,2]").stringify()); }
+		finally { CultureInfo.CurrentCulture = antes; }
 	}
 
 	[Theory]

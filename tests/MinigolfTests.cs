@@ -99,16 +99,16 @@ public class MinigolfTests : Escena
 	}
 
 	[Fact]
-	public void FourKittenGoalsInARowGiveTwentyMore()
+	public void ThreeKittenGoalsInARowGiveTwentyMore()
 	{
 		Ronda();
 		Toca(Pelota().position);
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < 3; i++)
 		{
 			GameObject.Find("Gatito").SendMessage("OnCollisionEnter", Toque("Pelota01"));
 			Gol();
 		}
-		Assert.Equal("28", Puntos());
+		Assert.Equal("26", Puntos());
 	}
 
 	[Fact]
@@ -219,9 +219,11 @@ public class MinigolfTests : Escena
 		Engine.Frame();
 		Assert.True(bola.GetComponent<Rigidbody>().useGravity);
 		bola.transform.position = new Vector3(0, 0, 3);
+		bola.GetComponent<Rigidbody>().velocity = new Vector3(0, -1, 1);
 		Camera.main.transform.position = Vector3.zero;
 		Engine.Frame();
 		Assert.Equal(Vector3.zero, bola.transform.position);
+		Assert.Equal(Vector3.zero, bola.GetComponent<Rigidbody>().velocity);
 		Assert.False(bola.GetComponent<Rigidbody>().useGravity);
 	}
 }

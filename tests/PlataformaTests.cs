@@ -67,6 +67,8 @@ public class PlataformaTests : Escena
 			premio.gameObject.AddComponent<AudioSource>();
 			premio.GetType().GetField("objeto").SetValue(premio, premio.gameObject);
 			premio.SendMessage("OnTriggerEnter", Gatito().GetComponent<Collider>());
+			Engine.Frame();
+			premio.SendMessage("OnTriggerEnter", Gatito().GetComponent<Collider>());
 			Engine.Run(3);
 			Assert.False(premio.gameObject);
 		}
@@ -131,6 +133,7 @@ public class PlataformaTests : Escena
 	public void PlatformTiltsBackAndForth()
 	{
 		var plataforma = new GameObject("plataforma").AddComponent<plataformamovil>();
+		plataforma.transform.localRotation = Quaternion.Euler(0, 90, 0);
 		float menor = 0, mayor = 0;
 		for (int i = 0; i < 60 * 5; i++)
 		{

@@ -269,7 +269,7 @@ public class GatoEnCasa : MonoBehaviour{
 			transform.position=GameObject.Find("Spawn").transform.position;
 			GetComponent<AudioSource>().PlayOneShot(RuidoBoton);
 			LimpiaPosturas();
-			Gato.rotation=new Quaternion(Gato.rotation.x,90,Gato.rotation.z,Gato.rotation.w);
+			Gato.rotation=Quaternion.Euler(Gato.eulerAngles.x,90,Gato.eulerAngles.z);
 			
 		}else{
 		if (hit.gameObject.name=="Alfombra")
@@ -619,7 +619,7 @@ public class GatoEnCasa : MonoBehaviour{
 			if (Time.time-seSientaDespuesDe>TiempoReposo)
 			{
 			if (animator.GetBool("Tumbadito")==false && animator.GetBool("Sentado")==false){
-				if (animator.GetBool("Anda")==false || animator.GetBool("Trota")==false){
+				if (animator.GetBool("Anda")==false && animator.GetBool("Trota")==false){
 					if (manotocagato.TocaGato==false){
 						LimpiaPosturas();
 						TLibre=Time.time+2;
@@ -1188,7 +1188,7 @@ public class GatoEnCasa : MonoBehaviour{
 			Nivel.nacimiento=0;
 		if (Nivel.nacimiento>0){
 			Nivel.diasvida=(int)Mathf.Floor((float)((Segundos-Nivel.nacimiento)/(60*60*24)));//1 dia por dias
-			if ((Nivel.diasvida%5==0) && Nivel.diasvida>0)
+			if ((Nivel.diasvida%5==0) && Nivel.diasvida>0 && PlayerPrefs.GetInt("DiasVida")!=Nivel.diasvida)
 				Nivel.nivel=Nivel.nivel+1;
 			interfaceGato.dias=Nivel.diasvida;
 			Debug.Log("Dias vida: "+Nivel.diasvida);

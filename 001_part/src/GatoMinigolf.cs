@@ -220,7 +220,7 @@ public class GatoMinigolf : MonoBehaviour
                     contabonus++;
                 else
                     contabonus = 0;
-                if (contabonus > 3)
+                if (contabonus > 2)
                 {
                     Puntos += 20;
                     contabonus = 0;
@@ -322,7 +322,7 @@ public class GatoMinigolf : MonoBehaviour
             escala = 2*tamano / 288;
         if (tamano < 144)
             escala = 1;
-        if (contabonus > 2)
+        if (contabonus > 1)
         {
             escala += scrampli;
             if (scrampli <0.2f)
@@ -431,6 +431,7 @@ public class GatoMinigolf : MonoBehaviour
         if (w.error != null)
         {
             print(w.error);
+            w.Dispose();
             yield break;
         }
         else

@@ -24,6 +24,7 @@ public class bolaputeante : MonoBehaviour
 		if (Mathf.Abs(this.transform.position.z-posini.z)>2.5f)
 		{ 
 			transform.position=posini;
+			this.GetComponent<Rigidbody>().velocity=Vector3.zero;
 			this.GetComponent<Rigidbody>().useGravity=false;
 		}
 	}

@@ -212,11 +212,11 @@ public class botonesponja : MonoBehaviour
 		if (PilladaT)
 		{
 			Rect toallaInset = Toalla.pixelInset;
-			toallaInset.x = -Screen.width / 2 + Input.mousePosition.x - GetComponent<GUITexture>().pixelInset.width / 2;
+			toallaInset.x = -Screen.width / 2 + Input.mousePosition.x - Toalla.pixelInset.width / 2;
 			Toalla.pixelInset = toallaInset;
 
 			toallaInset = Toalla.pixelInset;
-			toallaInset.y = -Screen.height / 2 + Input.mousePosition.y - GetComponent<GUITexture>().pixelInset.height / 2;
+			toallaInset.y = -Screen.height / 2 + Input.mousePosition.y - Toalla.pixelInset.height / 2;
 			Toalla.pixelInset = toallaInset;
 		}
 
@@ -357,7 +357,7 @@ public class botonesponja : MonoBehaviour
 			PNivel.contacansa = PlayerPrefs.GetInt("contacansa");
 		}
 
-		if (PlayerPrefs.HasKey("nivel"))
+		if (PlayerPrefs.HasKey("contahambre"))
 		{
 			PNivel.contahambre = PlayerPrefs.GetInt("contahambre");
 		}

@@ -7,6 +7,7 @@ public class galleta : MonoBehaviour {
 
     public GameObject objeto; 
     public void OnTriggerEnter(Collider hit){
+        if (pillada) return;
       GetComponent<AudioSource>().PlayOneShot (Sonido);
         pillada = true;
         gatoplataforma.Items += 1;

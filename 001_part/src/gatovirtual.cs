@@ -62,7 +62,7 @@ public class gatovirtual : MonoBehaviour {
 
     public void Update () {
 
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && !Saliendo)
             StartCoroutine (OpenLevel("encasa1"));
 
     }

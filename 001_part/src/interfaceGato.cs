@@ -126,7 +126,8 @@ public class interfaceGato : MonoBehaviour
 	public Toggle Microf;
 	/// <summary>
 	/// Applies the decoration toggle: on shows the kit, hides Lampara and mutes the lamp audio; off
-	/// reverses all three. The choice is saved under KitNavidad, where Start reads it back.
+	/// hides the kit, shows Lampara and mutes its audio only when the music is off. The choice is
+	/// saved under KitNavidad, where Start reads it back.
 	/// </summary>
 	public virtual void Navidad() {
 		if(KitNavidadBtn.isOn){
@@ -138,7 +139,7 @@ public class interfaceGato : MonoBehaviour
 		}else{
 			KitNavidad.SetActive(false);
 			Lampara.SetActive(true);
-			((AudioSource)GameObject.Find("lampara-pie").GetComponent(typeof(AudioSource))).mute = false;
+			((AudioSource)GameObject.Find("lampara-pie").GetComponent(typeof(AudioSource))).mute = !Musica;
 			PlayerPrefs.SetInt("KitNavidad", 0);
 		}
 	}

@@ -114,7 +114,7 @@ public partial class json
 			result = result + "}";
 			break;
 		case jsonType._number:
-			result = "" + number_value;
+			result = number_value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			break;
 		}
 
@@ -465,7 +465,7 @@ public partial class json
 	{
 		var result = new json();
 		result.type = jsonType._number;
-		result.number_value = 0;
+		result.number_value = double.NaN;
 		return result;
 	}
 

@@ -10,6 +10,8 @@ public class pastel : UnityEngine.MonoBehaviour
 
 	public virtual void OnTriggerEnter(UnityEngine.Collider hit)
 	{
+		if (this.pillada)
+			return;
 		((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.Sonido);
 		this.pillada = true;
 		gatoplataforma.Items += 2;

@@ -19,7 +19,7 @@ public class plataformamovil : UnityEngine.MonoBehaviour
 			UnityEngine.Quaternion localRotation = ((UnityEngine.Component)this).transform.localRotation;
 			localRotation.x = num;
 			((UnityEngine.Component)this).transform.localRotation = localRotation;
-			if (((UnityEngine.Component)this).transform.localRotation.x > 0.08f + this.inic.y)
+			if (((UnityEngine.Component)this).transform.localRotation.x > 0.08f + this.inic.x)
 			{
 				this.sentido = true;
 			}
@@ -30,7 +30,7 @@ public class plataformamovil : UnityEngine.MonoBehaviour
 			UnityEngine.Quaternion localRotation = ((UnityEngine.Component)this).transform.localRotation;
 			localRotation.x = num;
 			((UnityEngine.Component)this).transform.localRotation = localRotation;
-			if (((UnityEngine.Component)this).transform.localRotation.x < this.inic.y - 0.08f)
+			if (((UnityEngine.Component)this).transform.localRotation.x < this.inic.x - 0.08f)
 			{
 				this.sentido = false;
 			}

@@ -49,7 +49,7 @@ public class Gatito : MonoBehaviour
 		{
 			// The motorbike is taken only when the helmet is already shown; otherwise it stays and
 			// the pet just barks.
-			if(Casco.activeSelf){
+			if(Casco && Casco.activeSelf){
 				GameObject.Find("Interface").GetComponent<interfacejog>().SendMessage("FijaMoto",transform.position);
 				other.gameObject.SetActive(false);
 			}

@@ -22,6 +22,7 @@ public class explota : MonoBehaviour {
 			GetComponent<AudioSource>().PlayOneShot(SExplo);
 			Object ex = Instantiate(explo,transform.position, transform.rotation);
 			Destroy(ex,1.0f);
+			vez=true;
 		}else{
 			GetComponent<AudioSource>().PlayOneShot(golpe);
 		}

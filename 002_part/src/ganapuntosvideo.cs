@@ -32,8 +32,8 @@ public class ganapuntosvideo : MonoBehaviour {
 		Debug.Log("Boton pulsado");
 		ShowOptions options= new ShowOptions();
 		options.resultCallback= RewardUserAndUpdateCooldownTime;
-		// The ad is shown only if Unity Ads reports it ready; otherwise the press does nothing.
-		if(Advertisement.IsReady())
+		// The ad is shown only if Unity Ads reports its zone ready; otherwise the press does nothing.
+		if(Advertisement.IsReady(zoneID))
 			Advertisement.Show(zoneID, options);
 	}
 
@@ -42,7 +42,7 @@ public class ganapuntosvideo : MonoBehaviour {
 		if(result==ShowResult.Finished)
 		{
 			Debug.Log("Granting the user a reward...");
-			int currCoins= 95;
+			int currCoins= rewardCoinAmount;
 			PlayerPrefs.SetInt("PuntosGanados", currCoins);
 			PlayerPrefs.Save();
 			InfoPuntos.SetActive(true);

@@ -134,6 +134,7 @@ public class interfacejog : MonoBehaviour {
 	/// </summary>
 	public void Regresa()
 	{
+		if(Loading.activeSelf) return;
 		PanelFinal.SetActive( false );
 		
 		GameObject.Find("Luz").GetComponent<Light>().intensity=0f;

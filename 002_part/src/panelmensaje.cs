@@ -1,6 +1,6 @@
 /*
- * Shows a message panel: writes the given text, plays the beep once on this object's AudioSource,
- * then activates the panel itself.
+ * Shows a message panel: writes the given text, activates the panel itself, then plays the beep
+ * once on this object's AudioSource.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,8 +16,8 @@ public class panelmensaje : MonoBehaviour {
 	
     public void MuestraMensaje (string msg) {
         texto.text = msg;
-        GetComponent<AudioSource>().PlayOneShot(Beep);
         gameObject.SetActive (true);
+        GetComponent<AudioSource>().PlayOneShot(Beep);
     }
 
     // Update is called once per frame

@@ -80,9 +80,8 @@ public class tvsalon : MonoBehaviour {
     private void EnciendeCam() { 
         /* Enciende la cámara CualCam */
         if (devices.Length > 0) {
-            // Overwrites CualCam with the last index, so the last listed camera is always the one
-            // opened; with two devices that is index 1.
-            CualCam = devices.Length - 1;
+            // With fewer devices than CualCam needs, the last listed camera is opened.
+            if (CualCam >= devices.Length) CualCam = devices.Length - 1;
             if (CualCam < 0) CualCam = 0;
             webcamTexture.deviceName = devices[CualCam].name;
             Debug.Log(devices[CualCam].name);    
@@ -111,9 +110,9 @@ public class tvsalon : MonoBehaviour {
         }
         Fondo.transform.localEulerAngles = vrot;
 
-        // A new texture is created on every rise. The previous one was stopped when the TV was
+        // The texture is created on the first rise and reused; it was stopped when the TV was
         // lowered.
-        webcamTexture = new WebCamTexture();
+        if (!webcamTexture) webcamTexture = new WebCamTexture();
         devices = WebCamTexture.devices;
         if (devices.Length > 0) { 
             EnciendeCam();
@@ -122,8 +121,8 @@ public class tvsalon : MonoBehaviour {
 
     private void Start() {
         /* Inicio */
-        baseRotation = transform.rotation;
-        // This is read before IniciaCamara rescales Fondo, and ConmutaCamara restores it on wrap.
+        baseRotation = Fondo.transform.rotation;
+        // These are read before IniciaCamara turns and rescales Fondo, and ConmutaCamara restores them on wrap.
         Escala = Fondo.transform.localScale;
         CualCam = 0;
         Posini = transform.position;

@@ -46,7 +46,7 @@ namespace UnityEngine.Advertisements
 	/// <summary>The ad service is not rebuilt: an ad is always ready and always watched to the end.</summary>
 	public static class Advertisement
 	{
-		public static bool IsReady() { return true; }
+		public static bool IsReady(string zoneId) { return true; }
 		public static void Show(string zoneId, ShowOptions options)
 		{
 			Debug.Log("Advertisement.Show " + zoneId);
