@@ -226,8 +226,9 @@ public class botonesponja : MonoBehaviour
 
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
-			if (Physics.Raycast(ray, out h, 50))
-				if (h.transform != null)
+			if (!Physics.Raycast(ray, out h, 50))
+				Particulas.enableEmission = false;
+			else if (h.transform != null)
 					if (h.transform.gameObject.name == "gatito")
 					{
 						if (!animator.GetBool("Suplica"))
