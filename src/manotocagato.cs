@@ -18,8 +18,8 @@ public class manotocagato : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		this.PosOrig.x = ((UnityEngine.Component)this).transform.position.x;
-		this.PosOrig.y = ((UnityEngine.Component)this).transform.position.y;
+		this.PosOrig.x = this.transform.position.x;
+		this.PosOrig.y = this.transform.position.y;
 		manotocagato.Primero = false;
 		manotocagato.TocaGato = false;
 	}
@@ -36,14 +36,12 @@ public class manotocagato : UnityEngine.MonoBehaviour
 		{
 			this.Pillada = false;
 			manotocagato.Primero = false;
-			float num = this.PosOrig.x;
-			UnityEngine.Vector3 vector = ((UnityEngine.Component)this).transform.position;
-			vector.x = num;
-			((UnityEngine.Component)this).transform.position = vector;
-			num = this.PosOrig.y;
-			UnityEngine.Vector3 vector2 = ((UnityEngine.Component)this).transform.position;
-			vector2.y = num;
-			((UnityEngine.Component)this).transform.position = vector2;
+			UnityEngine.Vector3 vector = this.transform.position;
+			vector.x = this.PosOrig.x;
+			this.transform.position = vector;
+			UnityEngine.Vector3 vector2 = this.transform.position;
+			vector2.y = this.PosOrig.y;
+			this.transform.position = vector2;
 		}
 	}
 
@@ -52,17 +50,14 @@ public class manotocagato : UnityEngine.MonoBehaviour
 		object obj = null;
 		if (this.Pillada)
 		{
-			float num = UnityEngine.Input.mousePosition.x;
-			UnityEngine.Vector3 vector = ((UnityEngine.Component)this).transform.position;
-			vector.x = num;
-			((UnityEngine.Component)this).transform.position = vector;
-			num = UnityEngine.Input.mousePosition.y;
-			UnityEngine.Vector3 vector2 = ((UnityEngine.Component)this).transform.position;
-			vector2.y = num;
-			((UnityEngine.Component)this).transform.position = vector2;
+			UnityEngine.Vector3 vector = this.transform.position;
+			vector.x = UnityEngine.Input.mousePosition.x;
+			this.transform.position = vector;
+			UnityEngine.Vector3 vector2 = this.transform.position;
+			vector2.y = UnityEngine.Input.mousePosition.y;
+			this.transform.position = vector2;
 			UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
-			float maxDistance = 50f;
-			obj = UnityEngine.Physics.Raycast(ray, out this.hitInfo, maxDistance);
+			obj = UnityEngine.Physics.Raycast(ray, out this.hitInfo, 50f);
 		}
 		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, null))
 		{
@@ -70,7 +65,7 @@ public class manotocagato : UnityEngine.MonoBehaviour
 			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.hitInfo, null))
 			{
 				manotocagato.TocaGato = false;
-				if (this.hitInfo.transform && ((UnityEngine.Object)((UnityEngine.Component)this.hitInfo.transform).gameObject).name == "Gatito")
+				if (this.hitInfo.transform && this.hitInfo.transform.gameObject.name == "Gatito")
 				{
 					manotocagato.TocaGato = true;
 				}

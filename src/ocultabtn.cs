@@ -10,10 +10,9 @@ public class ocultabtn : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		int num = -UnityEngine.Screen.width / 2;
-		UnityEngine.Rect rect = ((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>().pixelInset;
-		rect.x = (float)num;
-		((UnityEngine.Component)this).GetComponent<UnityEngine.GUITexture>().pixelInset = rect;
+		UnityEngine.Rect rect = this.GetComponent<UnityEngine.GUITexture>().pixelInset;
+		rect.x = -UnityEngine.Screen.width / 2;
+		this.GetComponent<UnityEngine.GUITexture>().pixelInset = rect;
 	}
 
 	public virtual void Update()
@@ -23,7 +22,7 @@ public class ocultabtn : UnityEngine.MonoBehaviour
 	public virtual void OnMouseDown()
 	{
 		UnityEngine.GameObject.Find("Pelota").transform.position = new UnityEngine.Vector3(2.58f, 0.18f, -1.36f);
-		this.rend.material.mainTexture = (UnityEngine.Texture)this.Pieles[this.piel];
+		this.rend.material.mainTexture = this.Pieles[this.piel];
 		if (++this.piel > 2)
 		{
 			this.piel = 0;

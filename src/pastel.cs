@@ -12,7 +12,7 @@ public class pastel : UnityEngine.MonoBehaviour
 	{
 		if (this.pillada)
 			return;
-		((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.Sonido);
+		this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.Sonido);
 		this.pillada = true;
 		gatoplataforma.Items += 2;
 	}
@@ -23,18 +23,16 @@ public class pastel : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		((UnityEngine.Component)this).transform.Rotate(0, 0, UnityEngine.Time.deltaTime * 50);
+		this.transform.Rotate(0, 0, UnityEngine.Time.deltaTime * 50);
 		if (this.pillada)
 		{
-			float num = ((UnityEngine.Component)this).transform.position.y + 3 * UnityEngine.Time.deltaTime;
-			UnityEngine.Vector3 vector = ((UnityEngine.Component)this).transform.position;
-			vector.y = num;
-			((UnityEngine.Component)this).transform.position = vector;
-			num = ((UnityEngine.Component)this).transform.position.z - 2.2f * UnityEngine.Time.deltaTime;
-			UnityEngine.Vector3 vector2 = ((UnityEngine.Component)this).transform.position;
-			vector2.z = num;
-			((UnityEngine.Component)this).transform.position = vector2;
-			if (((UnityEngine.Component)this).transform.position.y > 5f)
+			UnityEngine.Vector3 vector = this.transform.position;
+			vector.y = this.transform.position.y + 3 * UnityEngine.Time.deltaTime;
+			this.transform.position = vector;
+			UnityEngine.Vector3 vector2 = this.transform.position;
+			vector2.z = this.transform.position.z - 2.2f * UnityEngine.Time.deltaTime;
+			this.transform.position = vector2;
+			if (this.transform.position.y > 5f)
 			{
 				this.pillada = false;
 				UnityEngine.Object.Destroy(this.objeto, 1f);

@@ -10,16 +10,16 @@ public class pelotaencasa : UnityEngine.MonoBehaviour
 
 	public virtual void OnCollisionEnter(UnityEngine.Collision hit)
 	{
-		((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().Stop();
-		((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.SonidoBote);
-		if (((UnityEngine.Object)hit.transform).name == "Gatito" || ((UnityEngine.Object)hit.transform).name == "Gatito2" || ((UnityEngine.Object)hit.transform).name == "Gatito3")
+		this.GetComponent<UnityEngine.AudioSource>().Stop();
+		this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.SonidoBote);
+		if (hit.transform.name == "Gatito" || hit.transform.name == "Gatito2" || hit.transform.name == "Gatito3")
 		{
-			if (((UnityEngine.Object)((UnityEngine.Component)this).transform).name == "Pelotas")
+			if (this.transform.name == "Pelotas")
 			{
-				UnityEngine.GameObject gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.Explo, ((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.rotation);
+				UnityEngine.GameObject gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.Explo, this.transform.position, this.transform.rotation);
 				gameObject.transform.localScale = new UnityEngine.Vector3(0.5f, 0.5f, 0.5f);
 				UnityEngine.Object.Destroy(gameObject, 0.5f);
-				UnityEngine.Object.Destroy(((UnityEngine.Component)((UnityEngine.Component)this).transform).gameObject, 0.1f);
+				UnityEngine.Object.Destroy(this.gameObject, 0.1f);
 			}
 			else
 			{
@@ -37,18 +37,18 @@ public class pelotaencasa : UnityEngine.MonoBehaviour
 	{
 		if (Boo.Lang.Runtime.RuntimeServices.ToBool(GatoEnCasa.EnJardin))
 		{
-			if (((UnityEngine.Component)this).transform.position.y < -2f || ((UnityEngine.Component)this).transform.position.x < -10f || ((UnityEngine.Component)this).transform.position.z < -2.8f || ((UnityEngine.Component)this).transform.position.z > 1.37f)
+			if (this.transform.position.y < -2f || this.transform.position.x < -10f || this.transform.position.z < -2.8f || this.transform.position.z > 1.37f)
 			{
-				((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.SonidoBote);
-				((UnityEngine.Component)this).transform.position = new UnityEngine.Vector3(UnityEngine.Random.Range(-5.5f, -8.8f), 1.305f, UnityEngine.Random.Range(-0.4f, 0.72f));
-				((UnityEngine.Component)this).GetComponent<UnityEngine.Rigidbody>().velocity = new UnityEngine.Vector3(0, 0, 0);
+				this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.SonidoBote);
+				this.transform.position = new UnityEngine.Vector3(UnityEngine.Random.Range(-5.5f, -8.8f), 1.305f, UnityEngine.Random.Range(-0.4f, 0.72f));
+				this.GetComponent<UnityEngine.Rigidbody>().velocity = new UnityEngine.Vector3(0, 0, 0);
 			}
 		}
-		else if (((UnityEngine.Component)this).transform.position.y < -2f || ((UnityEngine.Component)this).transform.position.x > 3.44f || ((UnityEngine.Component)this).transform.position.x < -0.53f || ((UnityEngine.Component)this).transform.position.z < -2.8f || ((UnityEngine.Component)this).transform.position.z > 1.37f)
+		else if (this.transform.position.y < -2f || this.transform.position.x > 3.44f || this.transform.position.x < -0.53f || this.transform.position.z < -2.8f || this.transform.position.z > 1.37f)
 		{
-			((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.SonidoBote);
-			((UnityEngine.Component)this).transform.position = new UnityEngine.Vector3(UnityEngine.Random.Range(0.52f, 2.1f), 1.305f, UnityEngine.Random.Range(-0.4f, 0.72f));
-			((UnityEngine.Component)this).GetComponent<UnityEngine.Rigidbody>().velocity = new UnityEngine.Vector3(0, 0, 0);
+			this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.SonidoBote);
+			this.transform.position = new UnityEngine.Vector3(UnityEngine.Random.Range(0.52f, 2.1f), 1.305f, UnityEngine.Random.Range(-0.4f, 0.72f));
+			this.GetComponent<UnityEngine.Rigidbody>().velocity = new UnityEngine.Vector3(0, 0, 0);
 		}
 	}
 
@@ -63,17 +63,16 @@ public class pelotaencasa : UnityEngine.MonoBehaviour
 		{
 			for (int i = 0; i < 1; i++)
 			{
-				UnityEngine.Transform transform = null;
-				transform = (UnityEngine.Transform)UnityEngine.Object.Instantiate(((UnityEngine.Component)this).transform, new UnityEngine.Vector3(UnityEngine.Random.Range(-5.5f, -8.8f), 1.305f, UnityEngine.Random.Range(-0.4f, 0.72f)), ((UnityEngine.Component)this).transform.rotation);
-				((UnityEngine.Object)transform).name = "Pelotas";
+				UnityEngine.Transform transform = (UnityEngine.Transform)UnityEngine.Object.Instantiate(this.transform, new UnityEngine.Vector3(UnityEngine.Random.Range(-5.5f, -8.8f), 1.305f, UnityEngine.Random.Range(-0.4f, 0.72f)), this.transform.rotation);
+				transform.name = "Pelotas";
 			}
 		}
 		else
 		{
 			for (int j = 0; j < 1; j++)
 			{
-				UnityEngine.Transform transform = (UnityEngine.Transform)UnityEngine.Object.Instantiate(((UnityEngine.Component)this).transform, new UnityEngine.Vector3(UnityEngine.Random.Range(0.52f, 2.1f), 1.305f, UnityEngine.Random.Range(-0.4f, 0.72f)), ((UnityEngine.Component)this).transform.rotation);
-				((UnityEngine.Object)transform).name = "Pelotas";
+				UnityEngine.Transform transform = (UnityEngine.Transform)UnityEngine.Object.Instantiate(this.transform, new UnityEngine.Vector3(UnityEngine.Random.Range(0.52f, 2.1f), 1.305f, UnityEngine.Random.Range(-0.4f, 0.72f)), this.transform.rotation);
+				transform.name = "Pelotas";
 			}
 		}
 	}

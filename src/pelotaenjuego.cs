@@ -7,14 +7,14 @@ public class pelotaenjuego : UnityEngine.MonoBehaviour
 
 	public virtual void OnCollisionEnter(UnityEngine.Collision hit)
 	{
-		UnityEngine.Vector3 velocity = ((UnityEngine.Component)this.transform).GetComponent<UnityEngine.Rigidbody>().velocity;
-		((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().volume = velocity.magnitude / 2;
-		((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.bote);
-		if (((UnityEngine.Object)hit.gameObject).name == "Cubo")
+		UnityEngine.Vector3 velocity = this.transform.GetComponent<UnityEngine.Rigidbody>().velocity;
+		this.GetComponent<UnityEngine.AudioSource>().volume = velocity.magnitude / 2;
+		this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.bote);
+		if (hit.gameObject.name == "Cubo")
 		{
-			velocity = ((UnityEngine.Component)this.transform).GetComponent<UnityEngine.Rigidbody>().velocity;
+			velocity = this.transform.GetComponent<UnityEngine.Rigidbody>().velocity;
 			velocity = -velocity.normalized * 2;
-			((UnityEngine.Component)this.transform).GetComponent<UnityEngine.Rigidbody>().AddForce(velocity, UnityEngine.ForceMode.Impulse);
+			this.transform.GetComponent<UnityEngine.Rigidbody>().AddForce(velocity, UnityEngine.ForceMode.Impulse);
 		}
 	}
 

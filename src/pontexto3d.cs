@@ -11,7 +11,7 @@ public class pontexto3d : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		UnityEngine.TextMesh textMesh = (UnityEngine.TextMesh)((UnityEngine.Component)this).gameObject.GetComponent(typeof(UnityEngine.TextMesh));
+		UnityEngine.TextMesh textMesh = (UnityEngine.TextMesh)this.gameObject.GetComponent(typeof(UnityEngine.TextMesh));
 		textMesh.text = pontexto3d.texto;
 	}
 
