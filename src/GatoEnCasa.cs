@@ -75,7 +75,7 @@ public class GatoEnCasa : MonoBehaviour{
 	public Vector3 Direction;
 	private bool EnCocina=false;
 	[NonSerialized]
-	public static object EnJardin;
+	public static bool EnJardin;
 	[NonSerialized]
 	public static int ADormir=0;
 	private float TLibre=0;
@@ -440,7 +440,7 @@ public class GatoEnCasa : MonoBehaviour{
 		else
 			voz=0;
 		Ray ray=new Ray();
-		object hittest=null;
+		bool hittest=false;
 		ProcesaCamara();
 		if (EnCocina){
 			Gato.position=new Vector3(Gato.position.x,.565f,Gato.position.z);
@@ -584,7 +584,7 @@ public class GatoEnCasa : MonoBehaviour{
 		}
 
 		if (Input.GetKeyDown(KeyCode.Escape)) {
-			if (Boo.Lang.Runtime.RuntimeServices.ToBool(EnJardin))
+			if (EnJardin)
 				botonjardin.Pillada=true;
 			else if(EnCocina)
 				botoncocina.Pillada=true;
@@ -726,7 +726,7 @@ public class GatoEnCasa : MonoBehaviour{
 		if (TAburrido>0 && Nivel.durmiendo==0 && EnCocina==false){
 			if (Time.time-TAburrido>20){
 				TLibre=Time.time;
-				if (Boo.Lang.Runtime.RuntimeServices.ToBool(EnJardin)){
+				if (EnJardin){
 					// juega en el jardin
 					if (Random.Range(0,10)>4)
 						Objeto=GameObject.Find("mushroom_1").transform;
@@ -762,12 +762,12 @@ public class GatoEnCasa : MonoBehaviour{
 		}
 
 		
-		if (Boo.Lang.Runtime.RuntimeServices.ToBool(hittest))
+		if (hittest)
 		{
 			TAburrido=Time.time;
 			aCasa=false;
 			AComer=false;
-			hittest=null;
+			hittest=false;
 			Debug.Log("Hit: "+hitInfo.transform.gameObject.name);
 			Objeto=hitInfo.transform;
 			if (Colision==true) aCasa=true;
@@ -1019,7 +1019,6 @@ public class GatoEnCasa : MonoBehaviour{
 	}
 	
 	public void LoadSavedData (){
-		bool ee=true;
 		if (PlayerPrefs.HasKey("nivel"))
 			Nivel.nivel=PlayerPrefs.GetInt("nivel");
 		
@@ -1204,7 +1203,7 @@ public class GatoEnCasa : MonoBehaviour{
 
 		}
 		interfaceGato.mensaje=-1;
-		if (Nivel.sucio==ee)
+		if (Nivel.sucio==true)
 			interfaceGato.mensaje=0;
 		ActualizaGordo();
 		
@@ -1442,7 +1441,7 @@ public class GatoEnCasa : MonoBehaviour{
 		GetComponent<AudioSource>().PlayOneShot(RuidoBoton);
 		if (PlayerPrefs.GetInt("KitNavidad")==1)
 			GetComponent<AudioSource>().PlayOneShot(Bells);
-		if (Boo.Lang.Runtime.RuntimeServices.ToBool(EnJardin)){
+		if (EnJardin){
 			GameObject.Find("Pelota").transform.position=new Vector3(transform.position.x,1.305f,transform.position.z+(Random.Range(-0.4f,0.72f)));
 			GameObject.Find("Pelota").GetComponent<Rigidbody>().velocity=new Vector3(0,0,0);
 
@@ -1468,7 +1467,7 @@ public class GatoEnCasa : MonoBehaviour{
 	private float tiempohablando;
 	
 	public void CheckMoscas(){
-		if (Boo.Lang.Runtime.RuntimeServices.ToBool(EnJardin)){
+		if (EnJardin){
 			if (Objeto!=null){
 				if (Objeto.gameObject.name=="Drone"){
 					if (animator.GetBool("Corresalta"))
@@ -1574,7 +1573,7 @@ public class GatoEnCasa : MonoBehaviour{
 			Camera.main.transform.eulerAngles=new Vector3(Camera.main.transform.eulerAngles.x,298,Camera.main.transform.eulerAngles.z);
 		if (Camera.main.transform.rotation.eulerAngles.y>340)
 			Camera.main.transform.eulerAngles=new Vector3(Camera.main.transform.eulerAngles.x,340,Camera.main.transform.eulerAngles.z);
-		if (Boo.Lang.Runtime.RuntimeServices.ToBool(botonzoom.Pillada))
+		if (botonzoom.Pillada)
 			psi=10;
 		else
 			psi=0;
@@ -1603,7 +1602,7 @@ public class GatoEnCasa : MonoBehaviour{
 			botonjardin.Pillada=false;
 			if (Nivel.durmiendo==0)
 				LimpiaPosturas();
-			if (Boo.Lang.Runtime.RuntimeServices.ToBool(EnJardin)==false){
+			if (EnJardin==false){
 				Camera.main.transform.position=new Vector3(-5.7f,0.19f,-2.996974f);
 				Gato.position=new Vector3(-6.35f,.001f,-2.54f);
 				if (OtroGatito.active==true) {

@@ -5,7 +5,7 @@ using Boo.Lang;
 [Serializable]
 public class botonzoom : MonoBehaviour
 {
-	public static object Pillada;
+	public static bool Pillada;
 	public Sprite ImagenLock;
 	public Sprite ImagenUnLock;
 
@@ -13,9 +13,9 @@ public class botonzoom : MonoBehaviour
 
 	public virtual void BotonZoomPulsado()
 	{
-		Pillada = !(Pillada is bool && (bool)Pillada);
+		Pillada = !Pillada;
 
-		if (object.Equals(Pillada, true))
+		if (Pillada)
 			Imagen.sprite = ImagenUnLock;
 		else
 			Imagen.sprite = ImagenLock;

@@ -35,7 +35,7 @@ public class pelotaencasa : UnityEngine.MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		if (Boo.Lang.Runtime.RuntimeServices.ToBool(GatoEnCasa.EnJardin))
+		if (GatoEnCasa.EnJardin)
 		{
 			if (this.transform.position.y < -2f || this.transform.position.x < -10f || this.transform.position.z < -2.8f || this.transform.position.z > 1.37f)
 			{
@@ -59,7 +59,7 @@ public class pelotaencasa : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		if (Boo.Lang.Runtime.RuntimeServices.ToBool(GatoEnCasa.EnJardin))
+		if (GatoEnCasa.EnJardin)
 		{
 			for (int i = 0; i < 1; i++)
 			{

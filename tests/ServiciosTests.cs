@@ -23,7 +23,7 @@ public class ServiciosTests : Escena
 		Assert.Contains("Purchase garden: not paid", Engine.Logs);
 		Assert.False(botonjardin.Pillada);
 		Assert.Equal(0, PlayerPrefs.GetInt("Jardin"));
-		Assert.False(GatoEnCasa.EnJardin is bool && (bool)GatoEnCasa.EnJardin);
+		Assert.False(GatoEnCasa.EnJardin);
 	}
 
 	[Fact]
