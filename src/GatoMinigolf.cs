@@ -27,7 +27,7 @@ public class GatoMinigolf : MonoBehaviour
     int contabonus = 0;
     float scrampli = 0;
     bool Final = false ;
-    json objeto;
+    json clasificacion;
     int registros;
     int idioma = 1;
     string[][] frases = new string[][]
@@ -129,7 +129,6 @@ public class GatoMinigolf : MonoBehaviour
         if (pantaini)
             return;
 
-        bool gamestop = true;
         bool pulsado = false;
 
         if (Time.time - Tiempo > 300 && !Final)
@@ -139,22 +138,22 @@ public class GatoMinigolf : MonoBehaviour
             animator.SetBool("Anda", false);
             animator.SetBool("Trota", false);
             GameObject.Find("Luz").GetComponent<Light>().enabled = false;
-            int byte_array;
+            int puntosinic;
             if (PlayerPrefs.HasKey("puntos"))
-                byte_array = PlayerPrefs.GetInt("puntos");
+                puntosinic = PlayerPrefs.GetInt("puntos");
             else
-                byte_array = 0;
-            PlayerPrefs.SetInt("puntos", (int)(byte_array + Puntos));
+                puntosinic = 0;
+            PlayerPrefs.SetInt("puntos", (int)(puntosinic + Puntos));
             StartCoroutine(CargaDatos());
         }
 
-        if (Final == gamestop)
+        if (Final)
             Tiempo = (int)(Time.time - 300);
         if (Salir > 0 && Time.time - Salir > 1)
             Salir = 0;
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (Final == gamestop)
+            if (Final)
                 StartCoroutine(OpenLevel("encasa1"));
             Salir = (int)Time.time;
             Final = true;
@@ -163,13 +162,12 @@ public class GatoMinigolf : MonoBehaviour
         if (Gato.position.y < 0.001f)
         {
             Vector3 vector3;
-            float f2;
             vector3 = Gato.position;
-            vector3.y = f2 = 0.001f;
+            vector3.y = 0.001f;
             Gato.position = vector3;
         }
 
-        if (Final == gamestop)
+        if (Final)
             return;
 
         if (Input.GetMouseButtonDown(0) ) {
@@ -182,37 +180,30 @@ public class GatoMinigolf : MonoBehaviour
             if (Pelota.position.x > pos && pos < 3.7f && Pelota.position.x - pos > 0.5f)
             {
                 Vector3 vector;
-                float pos_plus_Time;
-                pos_plus_Time = Camara.transform.position.x + Time.deltaTime * 1;
                 vector = Camara.transform.position;
-                vector.x = pos_plus_Time;
+                vector.x = Camara.transform.position.x + Time.deltaTime * 1;
                 Camara.transform.position = vector;
             }
             if (pos > Pelota.position.x &&  pos > 1.3f && pos - Pelota.position.x > 0.5f)
             {
                 Vector3 vector2;
-                float pos_minus_Time;
-                pos_minus_Time = Camara.transform.position.x - Time.deltaTime * 1;
                 vector2 = Camara.transform.position;
-                vector2.x = pos_minus_Time;
+                vector2.x = Camara.transform.position.x - Time.deltaTime * 1;
                 Camara.transform.position = vector2;
             }
             if (Pelota.position.y < -3)
             {
                 Vector3 vector3;
-                int int3;
                 vector3 = Pelota.position;
-                vector3.y = int3 = 2;
+                vector3.y = 2;
                 Pelota.position = vector3;
                 Vector3 vector4;
-                int o;
                 vector4 = Pelota.position;
-                vector4.x = o = UnityEngine.Random.Range(1, 5);
+                vector4.x = UnityEngine.Random.Range(1, 5);
                 Pelota.position = vector4;
                 Vector3 vector5;
-                int p;
                 vector5 = Pelota.position;
-                vector5.z = p = UnityEngine.Random.Range(1, 5);
+                vector5.z = UnityEngine.Random.Range(1, 5);
                 Pelota.position = vector5;
                 Pelota.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
                 GetComponent<AudioSource>().PlayOneShot(beep);
@@ -246,10 +237,9 @@ public class GatoMinigolf : MonoBehaviour
 			// para que no gire hacia abajo
 			Direction = Direction.normalized;
 			Gato.rotation = Quaternion.LookRotation(Direction);
-            int int4;
             Quaternion quaternion;
             quaternion = Gato.rotation;
-            quaternion.x = int4 = 0;
+            quaternion.x = 0;
             Gato.rotation = quaternion;
             // mueve el gato
             float speed = 0.22f;
@@ -311,14 +301,13 @@ public class GatoMinigolf : MonoBehaviour
 
     void OnGUI()
     {
-        bool gamestop = true;
         if (Loading.activeSelf)
             return;
 
 
         float tamano = Screen.dpi;
-        float escala = (float)1;
-        if (tamano != (float)0)
+        float escala = 1;
+        if (tamano != 0)
             escala = 2*tamano / 288;
         if (tamano < 144)
             escala = 1;
@@ -339,7 +328,7 @@ public class GatoMinigolf : MonoBehaviour
         GUI.skin.label.fontSize = (int)(18*escala);
         if (pantaini)
         {
-            GUI.Label(new Rect(inicio, (float)10, 250 * escala, 340 * escala), frases[idioma][2]);
+            GUI.Label(new Rect(inicio, 10, 250 * escala, 340 * escala), frases[idioma][2]);
             GUI.skin.button.fontSize = (int)(24 * escala);
             if (GUI.Button(new Rect(inicio, (320 * escala), (250 * escala), 32 * escala), "Score")) {
                 GetComponent<AudioSource>().PlayOneShot(beep);
@@ -360,13 +349,13 @@ public class GatoMinigolf : MonoBehaviour
         else
         {
             int finfondo = 50;
-            if (Final == gamestop)
+            if (Final)
                 finfondo = 420;
             GUI.BeginGroup(new Rect(inicio, yinicio, 250 * escala, finfondo * escala));
             GUI.DrawTexture(new Rect(0, 0, 250 * escala, 50 * escala), barraSup);
             GUI.Box(new Rect(3, 5 * escala, 125 * escala, 50 * escala), Puntos.ToString());
             GUI.Box(new Rect(118 * escala, 5 * escala, 125 * escala, 50 * escala), Mathf.Floor(Time.time - Tiempo).ToString());
-            if (Final == gamestop)
+            if (Final)
             {
                 if (GUI.Button(new Rect(0, 65 * escala, 250 * escala, 40 * escala), frases[idioma][0]))
                 {
@@ -383,17 +372,17 @@ public class GatoMinigolf : MonoBehaviour
             }
             GUI.skin.box.fontSize = (int)(24 * escala);
 
-            int gastorecords;
+            int i;
             if (registros > 0)
             {
                 scrollPosition = GUI.BeginScrollView(new Rect(0, 205 * escala, 250 * escala, 210 * escala), scrollPosition, new Rect(0, (165 * escala), 233 * escala, (26 * escala) * registros));
 
-                for (gastorecords = 0; gastorecords < registros; gastorecords++)
+                for (i = 0; i < registros; i++)
                 {
                     GUI.skin.box.normal.textColor = Color.yellow;
-                    GUI.Box(new Rect(0, 165 * escala + gastorecords * 26 * escala, 115 * escala, 26 * escala), objeto._get(gastorecords).getString("nombregato"));
+                    GUI.Box(new Rect(0, 165 * escala + i * 26 * escala, 115 * escala, 26 * escala), clasificacion._get(i).getString("nombregato"));
                     GUI.skin.box.normal.textColor = Color.red;
-                    GUI.Box(new Rect(125 * escala, 165 * escala + (gastorecords * 26 * escala), (105 * escala), 26 * escala), objeto._get(gastorecords).getString("puntos"));
+                    GUI.Box(new Rect(125 * escala, 165 * escala + (i * 26 * escala), (105 * escala), 26 * escala), clasificacion._get(i).getString("puntos"));
                 }
                 GUI.EndScrollView();
             }
@@ -437,8 +426,8 @@ public class GatoMinigolf : MonoBehaviour
         else
         {
             Debug.Log(w.text);
-            objeto = json.fromString(w.text);
-            registros = objeto.length();
+            clasificacion = json.fromString(w.text);
+            registros = clasificacion.length();
         }
         w.Dispose();
     }
