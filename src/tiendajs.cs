@@ -418,7 +418,7 @@ public class tiendajs : MonoBehaviour
 		}
 		if (Input.GetMouseButtonDown(0))
 		{
-			startTouch = (Vector2)Input.mousePosition;
+			startTouch = Input.mousePosition;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
@@ -436,7 +436,7 @@ public class tiendajs : MonoBehaviour
 			else
 			{
 				scrollPosition.y = scrollPosition.y - (startTouch.y - Input.mousePosition.y);
-				startTouch = (Vector2)Input.mousePosition;
+				startTouch = Input.mousePosition;
 			}
 		}
 		if (Input.GetKeyDown(KeyCode.Escape))
@@ -455,10 +455,9 @@ public class tiendajs : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool pressed = true;
 		if (!Loading.activeSelf)
 		{
-			float height = (float)Screen.height * 0.8f;
+			float height = Screen.height * 0.8f;
 			float scale = height / 480f;
 			scrfactor = scale;
 			float top = 30f * scrfactor;
@@ -479,22 +478,22 @@ public class tiendajs : MonoBehaviour
 				GUI.skin.horizontalScrollbar = GUIStyle.none;
 				GUI.skin.verticalScrollbar = GUIStyle.none;
 				int count = 20;
-				GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), Fondomenu);
-				GUI.BeginGroup(new Rect((float)Screen.width / 2f - 320f * scrfactor / 2f, top, 322f * scrfactor, 500f * scrfactor));
+				GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), Fondomenu);
+				GUI.BeginGroup(new Rect(Screen.width / 2f - 320f * scrfactor / 2f, top, 322f * scrfactor, 500f * scrfactor));
 				GUI.DrawTexture(new Rect(0f, 0f, 310f * scrfactor, 64f * scrfactor), cabecera);
 				GUI.skin.label.fontSize = (int)(30f * scrfactor);
 				GUI.skin.label.fixedWidth = 0f;
-				GUI.Label(new Rect(0f, -4f * scrfactor, 150f * scrfactor, 34f * scrfactor), RuntimeServices.op_Addition("Px: ", Mispuntos.ToString()));
+				GUI.Label(new Rect(0f, -4f * scrfactor, 150f * scrfactor, 34f * scrfactor), "Px: " + Mispuntos.ToString());
 				GUI.skin.label.fontSize = (int)(30f * scrfactor);
 				GUI.Label(new Rect(150f * scrfactor, -4f * scrfactor, 150f * scrfactor, 34f * scrfactor), sError);
 				GUI.skin.label.fontSize = (int)(16f * scrfactor);
-				scrollPosition = GUI.BeginScrollView(new Rect(0f, 64f * scrfactor, 320f * scrfactor, 400f * scrfactor), scrollPosition, new Rect(0f, 0f * scrfactor, 320f * scrfactor, 100f * (float)count * scrfactor));
+				scrollPosition = GUI.BeginScrollView(new Rect(0f, 64f * scrfactor, 320f * scrfactor, 400f * scrfactor), scrollPosition, new Rect(0f, 0f * scrfactor, 320f * scrfactor, 100f * count * scrfactor));
 				GUI.skin.label.fixedWidth = 150f * scrfactor;
 				int row = 0;
 				for (int i = 0; i < count; i++)
 				{
-					GUI.DrawTexture(new Rect(6f * scrfactor, (float)(100 * row) * scrfactor, 300f * scrfactor, 97f * scrfactor), fondoicon);
-					GUI.DrawTexture(new Rect(10f * scrfactor, (float)(100 * row) * scrfactor + 10f * scrfactor, 80f * scrfactor, 80f * scrfactor), imagenes[i]);
+					GUI.DrawTexture(new Rect(6f * scrfactor, 100 * row * scrfactor, 300f * scrfactor, 97f * scrfactor), fondoicon);
+					GUI.DrawTexture(new Rect(10f * scrfactor, 100 * row * scrfactor + 10f * scrfactor, 80f * scrfactor, 80f * scrfactor), imagenes[i]);
 					if (idioma == 4)
 					{
 						GUI.skin.label.fontSize = (int)(14f * scrfactor);
@@ -503,35 +502,32 @@ public class tiendajs : MonoBehaviour
 					{
 						GUI.skin.label.fontSize = (int)(18f * scrfactor);
 					}
-					GUI.Label(new Rect(80f * scrfactor, 5f * scrfactor + (float)(100 * row) * scrfactor, 150f * scrfactor, 48f * scrfactor), productos[idioma][i]);
+					GUI.Label(new Rect(80f * scrfactor, 5f * scrfactor + 100 * row * scrfactor, 150f * scrfactor, 48f * scrfactor), productos[idioma][i]);
 					GUI.skin.label.fontSize = (int)(20f * scrfactor);
 					string text = "#0";
 					if (Desbloqueo == 0)
 					{
-						text = RuntimeServices.op_Addition("#", precios[i].ToString());
+						text = "#" + precios[i].ToString();
 					}
 					bool owned = false;
 					if (i > 3 && i < 7)
 					{
 						skdisp = PlayerPrefs.GetInt("SkinDisponibles");
-						int slot = i;
-						if (slot == 4)
+						if (i == 4)
 						{
-							int skins = skdisp;
-							if ((skins & 2) != 0)
+							if ((skdisp & 2) != 0)
 							{
 								owned = true;
 							}
 						}
-						else if (slot == 5)
+						else if (i == 5)
 						{
-							int skins = skdisp;
-							if ((skins & 4) != 0)
+							if ((skdisp & 4) != 0)
 							{
 								owned = true;
 							}
 						}
-						else if (slot == 6 && (skdisp & 1) != 0)
+						else if (i == 6 && (skdisp & 1) != 0)
 						{
 							owned = true;
 						}
@@ -559,8 +555,7 @@ public class tiendajs : MonoBehaviour
 					if (i == 11)
 					{
 						int friends = PlayerPrefs.GetInt("OtroGatito");
-						int friendFlags = friends;
-						if ((friendFlags & 1) != 0)
+						if ((friends & 1) != 0)
 						{
 							owned = true;
 						}
@@ -568,8 +563,7 @@ public class tiendajs : MonoBehaviour
 					if (i == 10)
 					{
 						int friends = PlayerPrefs.GetInt("OtroGatito");
-						int friendFlags = friends;
-						if ((friendFlags & 2) != 0)
+						if ((friends & 2) != 0)
 						{
 							owned = true;
 						}
@@ -620,8 +614,8 @@ public class tiendajs : MonoBehaviour
 							owned = true;
 						}
 					}
-					GUI.Label(new Rect(80f * scrfactor, 25f * scrfactor + (float)(100 * row) * scrfactor, 85f * scrfactor, 48f * scrfactor), text);
-					if (GUI.Button(new Rect(110f * scrfactor, 55f * scrfactor + (float)(100 * row) * scrfactor, 94f * scrfactor, 30f * scrfactor), frases[idioma][0].ToString()) == pressed && !isDragging)
+					GUI.Label(new Rect(80f * scrfactor, 25f * scrfactor + 100 * row * scrfactor, 85f * scrfactor, 48f * scrfactor), text);
+					if (GUI.Button(new Rect(110f * scrfactor, 55f * scrfactor + 100 * row * scrfactor, 94f * scrfactor, 30f * scrfactor), frases[idioma][0]) && !isDragging)
 					{
 						Compra(i);
 					}
@@ -632,13 +626,13 @@ public class tiendajs : MonoBehaviour
 						string content;
 						if (i > 3 && i < 7 || i > 14 || i > 11 && i < 15 || i == 18 || i == 19)
 						{
-							content = frases[idioma][4].ToString();
+							content = frases[idioma][4];
 						}
 						else
 						{
-							content = frases[idioma][3].ToString();
+							content = frases[idioma][3];
 						}
-						if (GUI.Button(new Rect(240f * scrfactor, 5f * scrfactor + (float)(100 * row) * scrfactor, 62f * scrfactor, 30f * scrfactor), content) == pressed && !isDragging)
+						if (GUI.Button(new Rect(240f * scrfactor, 5f * scrfactor + 100 * row * scrfactor, 62f * scrfactor, 30f * scrfactor), content) && !isDragging)
 						{
 							ColocaStock(i);
 						}
@@ -647,7 +641,7 @@ public class tiendajs : MonoBehaviour
 					row = row + 1;
 				}
 				GUI.EndScrollView();
-				if (GUI.Button(new Rect(320f * scrfactor / 2f - 150f * scrfactor / 2f, 470f * scrfactor, 150f * scrfactor, 28f * scrfactor), frases[idioma][1].ToString()) == pressed)
+				if (GUI.Button(new Rect(320f * scrfactor / 2f - 150f * scrfactor / 2f, 470f * scrfactor, 150f * scrfactor, 28f * scrfactor), frases[idioma][1]))
 				{
 					Oculta = true;
 					StartCoroutine_Auto(OpenLevel("encasa1"));
@@ -685,12 +679,12 @@ public class tiendajs : MonoBehaviour
 			Mispuntos -= precios[item];
 			if (Mispuntos < 0)
 			{
-				sError = RuntimeServices.op_Addition(" faltan ", (0 - Mispuntos).ToString());
+				sError = " faltan " + (0 - Mispuntos).ToString();
 				Mispuntos += precios[item];
 			}
 			else
 			{
-				sError = RuntimeServices.op_Addition("Stock: ", food);
+				sError = "Stock: " + food;
 				PlayerPrefs.SetInt("comida", food);
 				PlayerPrefs.SetInt("puntos", Mispuntos);
 			}
@@ -700,7 +694,7 @@ public class tiendajs : MonoBehaviour
 			Mispuntos -= precios[item];
 			if (Mispuntos < 0)
 			{
-				sError = RuntimeServices.op_Addition(" faltan ", (0 - Mispuntos).ToString());
+				sError = " faltan " + (0 - Mispuntos).ToString();
 				Mispuntos += precios[item];
 			}
 			else
@@ -716,8 +710,7 @@ public class tiendajs : MonoBehaviour
 				{
 					skinOffset = 0;
 				}
-				int choice = item;
-				switch (choice)
+				switch (item)
 				{
 					case 7:
 					{
@@ -733,7 +726,7 @@ public class tiendajs : MonoBehaviour
 							default:
 							{
 								Mispuntos += precios[item];
-								sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+								sError = " " + frases[idioma][2];
 								break;
 							}
 						}
@@ -742,8 +735,7 @@ public class tiendajs : MonoBehaviour
 					case 11:
 					{
 						flags = PlayerPrefs.GetInt("OtroGatito");
-						int current = flags;
-						if ((current & 1) == 0)
+						if ((flags & 1) == 0)
 						{
 							flags |= 1;
 							PlayerPrefs.SetInt("OtroGatito", flags);
@@ -752,15 +744,14 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
 					case 10:
 					{
 						flags = PlayerPrefs.GetInt("OtroGatito");
-						int current = flags;
-						if ((current & 2) == 0)
+						if ((flags & 2) == 0)
 						{
 							flags |= 2;
 							PlayerPrefs.SetInt("OtroGatito", flags);
@@ -769,7 +760,7 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
@@ -783,7 +774,7 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
@@ -797,7 +788,7 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
@@ -811,7 +802,7 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
@@ -825,7 +816,7 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
@@ -839,7 +830,7 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
@@ -853,7 +844,7 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
@@ -867,15 +858,14 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
 					case 15:
 					{
 						flags = PlayerPrefs.GetInt("gafas");
-						int current = flags;
-						if ((current & 1) == 0)
+						if ((flags & 1) == 0)
 						{
 							flags |= 1;
 							PlayerPrefs.SetInt("gafas", flags);
@@ -884,15 +874,14 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
 					case 16:
 					{
 						flags = PlayerPrefs.GetInt("gafas");
-						int current = flags;
-						if ((current & 2) == 0)
+						if ((flags & 2) == 0)
 						{
 							flags |= 2;
 							PlayerPrefs.SetInt("gafas", flags);
@@ -901,15 +890,14 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
 					case 17:
 					{
 						flags = PlayerPrefs.GetInt("gafas");
-						int current = flags;
-						if ((current & 4) == 0)
+						if ((flags & 4) == 0)
 						{
 							flags |= 4;
 							PlayerPrefs.SetInt("gafas", flags);
@@ -918,15 +906,14 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
 					case 12:
 					{
 						flags = PlayerPrefs.GetInt("partyhat");
-						int current = flags;
-						if ((current & 2) == 0)
+						if ((flags & 2) == 0)
 						{
 							flags |= 2;
 							PlayerPrefs.SetInt("partyhat", flags);
@@ -935,15 +922,14 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
 					case 13:
 					{
 						flags = PlayerPrefs.GetInt("partyhat");
-						int current = flags;
-						if ((current & 1) == 0)
+						if ((flags & 1) == 0)
 						{
 							flags |= 1;
 							PlayerPrefs.SetInt("partyhat", flags);
@@ -952,15 +938,14 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
 					case 14:
 					{
 						flags = PlayerPrefs.GetInt("partyhat");
-						int current = flags;
-						if ((current & 4) == 0)
+						if ((flags & 4) == 0)
 						{
 							flags |= 4;
 							PlayerPrefs.SetInt("partyhat", flags);
@@ -969,17 +954,16 @@ public class tiendajs : MonoBehaviour
 						else
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						break;
 					}
 					case 4:
 					{
-						int available = skdisp;
-						if ((available & 2) != 0)
+						if ((skdisp & 2) != 0)
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						else
 						{
@@ -993,11 +977,10 @@ public class tiendajs : MonoBehaviour
 					}
 					case 5:
 					{
-						int available = skdisp;
-						if ((available & 4) != 0)
+						if ((skdisp & 4) != 0)
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						else
 						{
@@ -1011,11 +994,10 @@ public class tiendajs : MonoBehaviour
 					}
 					case 6:
 					{
-						int available = skdisp;
-						if ((available & 1) != 0)
+						if ((skdisp & 1) != 0)
 						{
 							Mispuntos += precios[item];
-							sError = RuntimeServices.op_Addition(" ", frases[idioma][2]);
+							sError = " " + frases[idioma][2];
 						}
 						else
 						{
@@ -1052,8 +1034,7 @@ public class tiendajs : MonoBehaviour
 			skinOffset = 0;
 		}
 		int friends = PlayerPrefs.GetInt("OtroGatito");
-		int choice = item;
-		switch (choice)
+		switch (item)
 		{
 			case 10:
 			{
