@@ -162,7 +162,7 @@ public class Gatito2Control : MonoBehaviour {
 				else
 				{
 					//Gira a donde va a ir
-					Direction = Vector3.RotateTowards(Gato.forward, Direccion, rotationSpeed * 0.017453292f * Time.deltaTime, 0.0f);
+					Direction = Vector3.RotateTowards(Gato.forward, Direccion, rotationSpeed * Mathf.Deg2Rad * Time.deltaTime, 0.0f);
 					Direction = Direction.normalized;
 					
 					if ((animator.GetCurrentAnimatorStateInfo(0).nameHash == Corre) || (animator.GetCurrentAnimatorStateInfo(0).nameHash == Anda))

@@ -77,13 +77,13 @@ public class botonplay : MonoBehaviour {
 		if(!PlayerPrefs.HasKey("SkinDisponibles")){
 			//habilitar el skin elegido
 			int NewSkin = 0;
-			int vner = TipoGato;
-			if(vner<0)vner=0;
-			if(vner>5)vner=5;
+			int tipo = TipoGato;
+			if(tipo<0)tipo=0;
+			if(tipo>5)tipo=5;
 			
-			if(vner==0 || vner==3) NewSkin = 1;
-			if(vner==1 || vner == 4) NewSkin = 2;
-			if(vner==2 || vner == 5) NewSkin = 4;
+			if(tipo==0 || tipo==3) NewSkin = 1;
+			if(tipo==1 || tipo == 4) NewSkin = 2;
+			if(tipo==2 || tipo == 5) NewSkin = 4;
 				
 			PlayerPrefs.SetInt("SkinDisponibles",NewSkin);
 		}

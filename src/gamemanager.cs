@@ -98,7 +98,7 @@ public class gamemanager : MonoBehaviour {
 		if(s==0)Musica=false;else Musica=true;
 		Camera.main.GetComponent<AudioSource>().mute=!Musica;
 		
-		Rect r=new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+		Rect r=new Rect(0f, 0f, Screen.width, Screen.height);
 		Fundido.GetComponent<GUITexture>().pixelInset=r;
 
 		if(PlayerPrefs.HasKey("puntos"))

@@ -42,8 +42,7 @@ public class ganapuntosvideo : MonoBehaviour {
 		if(result==ShowResult.Finished)
 		{
 			Debug.Log("Granting the user a reward...");
-			int currCoins= rewardCoinAmount;
-			PlayerPrefs.SetInt("PuntosGanados", currCoins);
+			PlayerPrefs.SetInt("PuntosGanados", rewardCoinAmount);
 			PlayerPrefs.Save();
 			InfoPuntos.SetActive(true);
 			GetComponent<AudioSource>().PlayOneShot(Cash);

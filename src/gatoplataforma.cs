@@ -62,7 +62,6 @@ public class gatoplataforma : MonoBehaviour {
         TXungo = 0;
     }
     public void OnCollisionStay(Collision hit){
-        var si = true;
         if (hit.gameObject.name == "Cube") {
             patras = Time.time;
 
@@ -76,7 +75,7 @@ public class gatoplataforma : MonoBehaviour {
         if (hit.gameObject.name == "Cub" || hit.gameObject.name == "cubomovil")
 			TXungo += Time.deltaTime*0.8f;
 
-        if (Meta == si)
+        if (Meta == true)
             TXungo = 0;
 
         if (hit.gameObject.name == "Plataforma") {
@@ -126,7 +125,6 @@ public class gatoplataforma : MonoBehaviour {
     }
 
     public void OnCollisionEnter(Collision hit){
-        var si =true;
 
         Debug.Log (hit.gameObject.name);
 
@@ -134,7 +132,7 @@ public class gatoplataforma : MonoBehaviour {
             GetComponent<AudioSource>().PlayOneShot (SonidoCorre);
 
 
-            if (saltando == si) {
+            if (saltando == true) {
                 animator.SetBool ("Corresalta", false);
                 saltando = false;
             }
@@ -180,7 +178,6 @@ public class gatoplataforma : MonoBehaviour {
     }
 
     public void Update () {
-        var vverdad = true ;
         if (Time.timeSinceLevelLoad > 600 && !Meta)
             Finalizado ();
 
@@ -195,7 +192,7 @@ public class gatoplataforma : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.Escape))  
             StartCoroutine (OpenLevel("encasa1"));
 
-        if (pulsaizq == vverdad)
+        if (pulsaizq == true)
             if (!(Time.time - patras <= 1 ))
 			sueltaizq = true;
 
@@ -211,7 +208,7 @@ public class gatoplataforma : MonoBehaviour {
 
         if (MicControl.loudness > 1.5f)
             if (!Meta )
-                if (micro == vverdad){
+                if (micro == true){
                     if (pulsader){
                         pulsamic = true;
                         pulsasalto = true;
@@ -225,7 +222,7 @@ public class gatoplataforma : MonoBehaviour {
 
         if (MicControl.loudness < 1 && pulsamic == true)
             if (!Meta)
-                if (micro == vverdad ){
+                if (micro == true ){
                     if (pulsasalto){
                         sueltasalto = true;
                         pulsasalto = false;}
@@ -260,7 +257,7 @@ public class gatoplataforma : MonoBehaviour {
         }
 
         if (!saltando)
-            if (Input.GetKeyDown (KeyCode.Space) || pulsasalto == vverdad)
+            if (Input.GetKeyDown (KeyCode.Space) || pulsasalto == true)
 				if (animator.GetCurrentAnimatorStateInfo (0).nameHash != Corresalta)
 				    if (animator.GetBool ("Trota")) {
 					animator.SetBool ("Corresalta", true);
@@ -271,7 +268,7 @@ public class gatoplataforma : MonoBehaviour {
 				}
 
 
-        if (Input.GetKeyUp(KeyCode.Space)|| sueltasalto == vverdad){
+        if (Input.GetKeyUp(KeyCode.Space)|| sueltasalto == true){
             animator.SetBool ("Corresalta", false);
             GetComponent<AudioSource>().PlayOneShot(SonidoSalta);
             sueltasalto = false;
@@ -279,7 +276,7 @@ public class gatoplataforma : MonoBehaviour {
 
 
 
-        if (Input.GetKeyDown (KeyCode.LeftArrow)|| pulsaizq == vverdad) {
+        if (Input.GetKeyDown (KeyCode.LeftArrow)|| pulsaizq == true) {
             animator.SetBool ("Patras", true);
             animator.SetBool ("Trota", false);
             velocidad = -0.5f;
@@ -311,7 +308,6 @@ public class gatoplataforma : MonoBehaviour {
     }
 
     public void OnGUI () {
-        var si = true;
         if (Loading.activeSelf)
 			return;
         if (Event.current.type.Equals(EventType.Repaint))
@@ -328,7 +324,7 @@ public class gatoplataforma : MonoBehaviour {
             GUI.EndGroup ();
         }
 
-        if (Meta == si) {
+        if (Meta == true) {
             GUI.skin.label.fontSize = (int)(120 * scrfactor);
             GUI.Label (new Rect (0,120 * scrfactor, Screen.width, 100 * scrfactor), PuntosTotal.ToString ());
         }

@@ -127,9 +127,9 @@ public class gpsinfo : MonoBehaviour {
 		// 0.
 		if(lat1==0 || lat2==0 || lon1==0 || lon2==0) return 0;
 		float R=6378.1f; //radio de La Tierra en km
-		float dLat=0.017453292f*(lat2-lat1);
-		float dLon=0.017453292f*(lon2-lon1);
-		float a=Mathf.Sin(dLat/2)*Mathf.Sin(dLat/2)+Mathf.Cos(0.017453292f*lat1)*Mathf.Cos(0.017453292f*lat2)*Mathf.Sin(dLon/2)*Mathf.Sin(dLon/2);
+		float dLat=Mathf.Deg2Rad*(lat2-lat1);
+		float dLon=Mathf.Deg2Rad*(lon2-lon1);
+		float a=Mathf.Sin(dLat/2)*Mathf.Sin(dLat/2)+Mathf.Cos(Mathf.Deg2Rad*lat1)*Mathf.Cos(Mathf.Deg2Rad*lat2)*Mathf.Sin(dLon/2)*Mathf.Sin(dLon/2);
 		float c=2*Mathf.Atan2(Mathf.Sqrt(a),Mathf.Sqrt(1-a));
 		float d=R*c;
 		if(d>10f) return 0;

@@ -401,7 +401,7 @@ public class interfaceGato : MonoBehaviour
 		PlayerPrefs.Save();
         GameObject.Find("Gatito").GetComponent("GatoEnCasa").SendMessage("GrabaDatos");
         if (MuestraPubli==1 && level != "realidad") GameObject.Find("publicidadadmob").GetComponent("GoogleMobileAdsDemoScript").SendMessage("MuestraCompleto");
-		yield return new WaitForSeconds((float)0.8);
+		yield return new WaitForSeconds(0.8f);
 		Application.LoadLevel(level);
 	}
 	public virtual void Main() {

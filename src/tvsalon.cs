@@ -98,15 +98,15 @@ public class tvsalon : MonoBehaviour {
         Vector3 vrot = Fondo.transform.localEulerAngles;
         // Fondo's scale and Y rotation are chosen by screen orientation. Any other orientation
         // keeps the current values.
-        Vector3 Escapein  = new Vector3(0.08924f, 1.0f, 0.06758f);
-        Vector3 Escapeout = new Vector3(0.06870f, 1.0f, 0.0516f);
+        Vector3 EscalaHorizontal = new Vector3(0.08924f, 1.0f, 0.06758f);
+        Vector3 EscalaVertical = new Vector3(0.06870f, 1.0f, 0.0516f);
         if (Screen.orientation == ScreenOrientation.LandscapeLeft) {
             vrot.y = -180;
-            Fondo.transform.localScale = Escapein;
+            Fondo.transform.localScale = EscalaHorizontal;
         }
         if (Screen.orientation == ScreenOrientation.Portrait) {
             vrot.y = -90;
-            Fondo.transform.localScale = Escapeout;
+            Fondo.transform.localScale = EscalaVertical;
         }
         Fondo.transform.localEulerAngles = vrot;
 
