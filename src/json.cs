@@ -36,7 +36,7 @@ public partial class json
 	public virtual string toString()
 	{
 		string result = null;
-		int i = new int();
+		int i = 0;
 
 		switch(type)
 		{
@@ -88,7 +88,7 @@ public partial class json
 	public virtual string stringify()
 	{
 		string result = "";
-		int i = new int();
+		int i = 0;
 
 		switch(type)
 		{
@@ -185,14 +185,12 @@ public partial class json
 	/// </summary>
 	public virtual int indexOf(string key)
 	{
-		var result = new int();
         if (type == jsonType._object) {
             for (var i = 0; i < keys.Length; i++)
                 if ((keys[i] == key)) return i;
         }
 
-        result = -1;
-		return result;
+		return -1;
 	}
 
 	public virtual bool has(string key)
