@@ -34,8 +34,8 @@ public class lanzador1 : MonoBehaviour {
 		
 		Instantiate(ExploDisp, FirePoint.position, FirePoint.rotation);
 		
-		GameObject chisa=(GameObject)Instantiate(Chispas, FirePoint.position, FirePoint.rotation );
-		Destroy(chisa, 0.2f);
+		GameObject chispa=(GameObject)Instantiate(Chispas, FirePoint.position, FirePoint.rotation );
+		Destroy(chispa, 0.2f);
 		
 		GameObject projectile = (GameObject)Instantiate (Carcasa, FirePoint.position, FirePoint.rotation );
 		Vector3 ex=Vector3.zero;
